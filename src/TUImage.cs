@@ -1,0 +1,98 @@
+using System;
+using System.Drawing;
+
+namespace jp.sytelio.free.tugame
+{
+    /// <summary>
+    /// Holds either a bitmap or a shape with a colour to draw in place of one.
+    /// </summary>
+    public class TUImage : TU2DDraw
+    {
+        public TUColor m_tuc;
+        public TU2DShape m_tu2ds;
+
+        public Bitmap m_bmp;
+
+        // Bmpを受け取り TUImageオブジェクト生成
+        public TUImage(Bitmap bmp)
+        {
+            m_bmp = bmp;
+        }
+
+        /// <summary>
+        /// Loads from file and sets the bitmap to screen DPI.
+        /// </summary>
+        public TUImage(String fname)
+        {
+            m_bmp = TUGameWF.readBMP(fname, true);
+        }
+
+        public TUImage(TU2DShape tu2ds)
+        {
+            m_tu2ds = tu2ds;
+        }
+
+        public TUImage()
+        {
+        }
+
+        public static TUImage[] create(String[] fname)
+        {
+            TUImage[] tuia = null;
+            int n = fname.Length;
+            tuia = new TUImage[n];
+            for (int i = 0; i < n; i++) {
+                tuia[i] = new TUImage(fname[i]);
+            }
+
+            return tuia;
+        }
+
+        // ビットマップから部分ビットマップオブジェクトを生成
+        public static Bitmap getSubimage(Bitmap bmp, int x, int y, int w, int h)
+        {
+            Bitmap subBmp;
+            Rectangle rect = new Rectangle(x, y, w, h);
+            // Copies the rectangle into a new bitmap of the same pixel format; the rectangle must
+            // lie inside the source.
+            subBmp = bmp.Clone(rect, bmp.PixelFormat);
+
+            return subBmp;
+        }
+
+        public TUImage getSubimage(int x, int y, int w, int h)
+        {
+            TUImage tui;
+            tui = new TUImage(getSubimage(m_bmp, x, y, w, h));
+
+            return tui;
+        }
+
+        public int getHeight()
+        {
+            int ret = m_bmp.Height;
+
+            return ret;
+        }
+
+        public int getWidth()
+        {
+            int ret = m_bmp.Width;
+
+            return ret;
+        }
+
+
+        // TU2DShape と TUColorを設定
+        public void set(TU2DShape tu2ds, TUColor tuc)
+        {
+            m_tu2ds = tu2ds;
+            m_tuc = tuc;
+        }
+
+        public void set(TU2DShape tu2ds)
+        {
+            m_tu2ds = tu2ds;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace jp.sytelio.free.tugame {
+	/// <summary>
+	/// Adds lower-case aliases over List so existing call sites keep working.
+	/// </summary>
+	[System.Reflection.DefaultMember("Item")]
+	public class TUList<T> : List<T> {
+		public TUList() : base() {
+		}
+
+		public TUList(int size) : base(size) {
+		}
+
+		public void add(T item) {
+			base.Add(item);
+		}
+
+		public void addAll(IEnumerable<T> collection) {
+			base.AddRange(collection);
+		}
+
+		public void clear() {
+			base.Clear();
+		}
+
+		public void remove(T item) {
+			base.Remove(item);
+		}
+
+		/// <summary>
+		/// Never removes anything and always returns false.
+		/// </summary>
+		public bool removeAll(IEnumerable<T> collection) {
+			bool b = false;
+
+			return b;
+		}
+
+		public int size() {
+			int i = base.Count;
+
+			return i;
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+namespace jp.sytelio.free.tugame {
+public
+class TUTextWindow:TUWindow
+{
+	private
+	List<string> m_vs;
+	public
+	TUTextWindow(float x,float y,float width,float height,int argb):base(x,y,width,height,argb)
+	{
+m_vs=new System.Collections.Generic.List<string>();
+	}
+	override public
+	void draw()
+	{
+base.draw();
+// Text lines start 8 units from the content origin and step 20 down, whatever the font size.
+var i1=8;
+{var i=0;
+for(
+;i<m_vs.Count;
+i++){
+draw(m_vs[i],8,i1);
+i1=i1+20;
+} }
+	}
+	public
+	TUTextWindow add(params string[] args)
+	{TUTextWindow tuws;
+{var i=0;
+for(
+;i<args.Length;
+i++){
+// Null arguments are skipped, so the line count may be less than args.Length.
+if((args[i]!=null)){
+m_vs.Add(args[i]);
+} } }
+tuws=this;
+return tuws;
+	}
+	public
+	TUTextWindow clear()
+	{
+TUTextWindow tuws;
+tuws=this;
+m_vs.Clear();
+return tuws;
+	}
+	public
+	TUTextWindow set(params string[] args)
+	{TUTextWindow tuws;
+clear();
+var tuws1=add(args);
+tuws=tuws1;
+return tuws;
+	}
+}
+}

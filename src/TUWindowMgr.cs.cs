@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+namespace jp.sytelio.free.tugame {
+public
+class TUWindowMgr<T> where T:ITUWindow
+{
+	private
+	List<T> m_list;
+	public
+	TUWindowMgr()
+	{
+		m_list=new List<T>();
+	}
+	public
+	int add(T t)
+	{
+// The returned index stays valid only until an earlier item is removed.
+m_list.Add(t);
+var i=m_list.Count-1;
+return i;
+	}
+	public
+	void draw()
+	{
+T tuw;
+foreach (var v in m_list) {
+tuw=v;
+// Null slots and disabled windows are skipped.
+if(((tuw!=null)&&(tuw.isEnable()!=0))){
+tuw.draw();
+} } }
+	public
+	T get(int idx)
+	{
+var tuw=m_list[idx];
+return tuw;
+	}
+	public
+	Byte isEnable(int idx)
+	{
+byte b;
+var tuw=get(idx);
+b=tuw.isEnable();
+return b;
+	}
+	public
+	Byte remove(T t)
+	{
+var b=(bool)m_list.Remove(t)?(byte)1:(byte)0;
+return b;
+	}
+	public
+	Byte setEnable(int idx,byte e)
+	{
+// Indexes at or past the end are ignored and return 0; negative indexes are not checked.
+Byte b1; if((idx<m_list.Count)){
+b1=1;
+}
+else{
+b1=0;
+}
+var b=b1;
+byte b2;
+if((b!=0)){
+var tuw=get(idx);
+tuw.setEnable(e);
+}
+b2=b;
+return b2;
+	}
+	public
+	void setEnable(byte[] ba)
+	{
+{var i=ba.Length-1;
+// Walks from the last index down, so every index in ba is set.
+for(
+;i>=0;
+i--){
+setEnable(i,ba[i]);
+} }
+	}
+}
+}
