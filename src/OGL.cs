@@ -38,6 +38,9 @@ internal static unsafe class OGL
 	public static extern void glTexCoordPointer(int size, uint type, int stride, void* pointer);
 
 	[DllImport("opengl32.dll")]
+	public static extern void glTexImage2D(uint target, int level, int internalformat, int width, int height, int border, uint format, uint type, void* pixels);
+
+	[DllImport("opengl32.dll")]
 	public static extern void glEnable(uint cap);
 
 	[DllImport("opengl32.dll")]
@@ -48,6 +51,33 @@ internal static unsafe class OGL
 
 	[DllImport("opengl32.dll")]
 	public static extern void glTranslatef(float x, float y, float z);
+
+	/// <summary>
+	/// 画素形式の記述子 (40 バイト)
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct PIXELFORMATDESCRIPTOR
+	{
+		public ushort nSize;
+		public ushort nVersion;
+		public uint dwFlags;
+		public byte iPixelType;
+		public byte cColorBits;
+		public byte cRedBits, cRedShift, cGreenBits, cGreenShift, cBlueBits, cBlueShift;
+		public byte cAlphaBits, cAlphaShift;
+		public byte cAccumBits, cAccumRedBits, cAccumGreenBits, cAccumBlueBits, cAccumAlphaBits;
+		public byte cDepthBits, cStencilBits, cAuxBuffers, iLayerType, bReserved;
+		public uint dwLayerMask, dwVisibleMask, dwDamageMask;
+	}
+
+	[DllImport("gdi32.dll")]
+	public static extern int ChoosePixelFormat(IntPtr hdc, ref PIXELFORMATDESCRIPTOR ppfd);
+
+	[DllImport("gdi32.dll")]
+	public static extern int SetPixelFormat(IntPtr hdc, int format, ref PIXELFORMATDESCRIPTOR ppfd);
+
+	[DllImport("opengl32.dll")]
+	public static extern IntPtr wglCreateContext(IntPtr hdc);
 
 	/// <summary>
 	/// GetDC and ReleaseDC must be paired on the same window handle; a device context that is never

@@ -104,6 +104,7 @@ public class TU2DNumber : TU2DShape
 		}
 		// The text is rebuilt from m_n on every call so value changes show.
 		m_tuca.set(m_n, m_bZenkaku);
+		m_tuca.set(m_color);
 		return m_tuca;
 	}
 

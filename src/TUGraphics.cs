@@ -79,6 +79,28 @@ public partial class TUGraphics {
 		return p;
 	}
 
+	/// <summary>
+	/// Keeps the last glyph bitmap alive, so its locked data stays valid until the next call.
+	/// </summary>
+	private static Bitmap s_bmpFont;
+
+	/**
+	 * 指定文字を指定形式で描いたイメージのアドレスを返します。
+	 * 一辺 (int)font.Size の正方形に、透明な背景で 0, 0 から描きます。
+	 * 
+	 * @param wc char 出力文字
+	 * @param font Font 出力文字のフォント情報
+	 * @param pf PixelFormat 画素形式
+	 * @return IntPtr アドレス
+	 */
+	public static System.IntPtr getFontImage([MarshalAs(UnmanagedType.U2)]char wc, Font font, PixelFormat pf) {
+		int wh = (int)font.Size;
+		s_bmpFont = new Bitmap(wh, wh, pf);
+		drawText(s_bmpFont, wc.ToString(), font, 0, 0, Color.White);
+		System.IntPtr p = readBitmapDataAddress(s_bmpFont);
+		return p;
+	}
+
 	/**
 	 * 指定文字を 32bit ARGB で描いたイメージのアドレスを返します。
 	 * 

@@ -15,6 +15,11 @@ public partial class TUGraphicsOGL
 	private const uint GL_TEXTURE_MAG_FILTER = 0x2800;
 	private const uint GL_TEXTURE_MIN_FILTER = 0x2801;
 	private const uint GL_TEXTURE_COORD_ARRAY = 0x8078;
+	private const uint GL_VERTEX_ARRAY = 0x8074;
+	private const uint PFD_DOUBLEBUFFER = 0x00000001;
+	private const uint PFD_DRAW_TO_WINDOW = 0x00000004;
+	private const uint PFD_SUPPORT_OPENGL = 0x00000020;
+	private const byte PFD_TYPE_RGBA = 0;
 
 	/// <summary>
 	/// byte[,] の濃淡データを指定色で描きます
@@ -76,6 +81,35 @@ public partial class TUGraphicsOGL
 		// keeping that DC.
 		OGL.ReleaseDC(p, hdc);
 		return x;
+	}
+
+	/// <summary>
+	/// ダブルバッファの RGBA ウィンドウ用の画素形式を設定し、OpenGL コンテキストを作ります
+	/// </summary>
+	public static System.IntPtr createContextHDC(System.IntPtr hdc)
+	{
+		OGL.PIXELFORMATDESCRIPTOR pfd = new OGL.PIXELFORMATDESCRIPTOR();
+		pfd.nSize = (ushort)Marshal.SizeOf(typeof(OGL.PIXELFORMATDESCRIPTOR));
+		pfd.nVersion = 1;
+		pfd.dwFlags = PFD_DRAW_TO_WINDOW | PFD_SUPPORT_OPENGL | PFD_DOUBLEBUFFER;
+		pfd.iPixelType = PFD_TYPE_RGBA;
+		pfd.cColorBits = 32;
+		int format = OGL.ChoosePixelFormat(hdc, ref pfd);
+		OGL.SetPixelFormat(hdc, format, ref pfd);
+		System.IntPtr hglrc = OGL.wglCreateContext(hdc);
+		return hglrc;
+	}
+
+	/// <summary>
+	/// 頂点配列を描きます。fa は size 個ずつの float で頂点を並べます
+	/// </summary>
+	public static unsafe void drawArrays(uint mode, int size, float[] fa)
+	{
+		OGL.glEnableClientState(GL_VERTEX_ARRAY);
+		// The array is pinned only for the call, which reads it before returning.
+		fixed (float* p = fa) {
+			TUOGL.drawArrays(mode, fa.Length / size, size, GL_FLOAT, p);
+		}
 	}
 
 	/// <summary>
@@ -281,6 +315,26 @@ public partial class TUGraphicsOGL
 		tur.width = width;
 		tur.height = depth;
 		fillRectangularParallelepiped(tur, cz, height, normal);
+	}
+
+	/// <summary>
+	/// 座標軸に平行な直方体を描きます。
+	/// @param p0 TUPoint3D 小さい側の頂点
+	/// @param p1 TUPoint3D 大きい側の頂点
+	/// @param normal int 法線を描くかどうか
+	/// </summary>
+	public static void fillRectangularParallelepiped(TUPoint3D p0, TUPoint3D p1, int normal)
+	{
+		if (normal != 0) {
+			fillRectangularParallelepipedPlaneNormal(p0, p1);
+		} else {
+			fillRectX(p0.x, p1.y, p0.z, p0.y, p1.z);
+			fillRectY(p0.y, p0.x, p0.z, p1.x, p1.z);
+			fillRectZ(p0.z, p1.x, p1.y, p0.x, p0.y);
+			fillRectX(p1.x, p0.y, p0.z, p1.y, p1.z);
+			fillRectY(p1.y, p0.x, p1.z, p1.x, p0.z);
+			fillRectZ(p1.z, p0.x, p0.y, p1.x, p1.y);
+		}
 	}
 
 	/// <summary>

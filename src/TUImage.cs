@@ -8,6 +8,11 @@ namespace jp.sytelio.free.tugame
     /// </summary>
     public class TUImage : TU2DDraw
     {
+        private const uint GL_TEXTURE_2D = 0x0DE1;
+        private const int GL_RGBA = 0x1908;
+        private const uint GL_BGRA_EXT = 0x80E1;
+        private const uint GL_UNSIGNED_BYTE = 0x1401;
+
         public TUColor m_tuc;
         public TU2DShape m_tu2ds;
 
@@ -34,6 +39,30 @@ namespace jp.sytelio.free.tugame
 
         public TUImage()
         {
+        }
+
+        /// <summary>
+        /// A bitmap is drawn at its pixel size as a texture, keeping its transparency; a shape is
+        /// drawn in this image's colour, or in its own when none is set.
+        /// </summary>
+        public unsafe void draw(float x, float y)
+        {
+            if (m_bmp != null) {
+                // copyData gives bytes B, G, R, A per pixel, top row first, so t 0 is the top edge.
+                byte[] data = TUGraphicsOGL.copyData(m_bmp);
+                float* tex = stackalloc float[] { 0, 1, 0, 0, 1, 0, 1, 1 };
+                fixed (byte* p = data) {
+                    OGL.glTexImage2D(GL_TEXTURE_2D, 0, GL_RGBA, getWidth(), getHeight(), 0, GL_BGRA_EXT, GL_UNSIGNED_BYTE, p);
+                }
+                OGL.glEnable(GL_TEXTURE_2D);
+                TUGraphicsOGL.fillRect(x, y, getWidth(), getHeight(), tex);
+                OGL.glDisable(GL_TEXTURE_2D);
+            } else if (m_tu2ds != null) {
+                if (m_tuc != null) {
+                    m_tu2ds.set(m_tuc);
+                }
+                m_tu2ds.draw(x, y);
+            }
         }
 
         public static TUImage[] create(String[] fname)

@@ -154,6 +154,7 @@ namespace jp.sytelio.free.tugame
             glFlush();
             SwapBuffers(lHDC);
             wglMakeCurrent(lHDC, IntPtr.Zero);
+            e.Graphics.ReleaseHdc(lHDC);
             // OpenGL描画の終了
         }
 
