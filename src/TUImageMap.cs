@@ -81,8 +81,8 @@ namespace jp.sytelio.free.tugame
                         TUGraphicsOGL.setColor((uint)m_tucGrid.getARGB());
                         // Grid lines are drawn along the right and bottom edges of each cell,
                         // m_fGrid thick.
-                        TUGraphicsOGL.fillRect(x2 + lfWidth - m_fGrid, y2, lfWidth, lfHeight - m_fGrid);
-                        TUGraphicsOGL.fillRect(x2, y2 + lfHeight - m_fGrid, lfWidth, lfHeight);
+                        TUGraphicsOGL.fillRect(x2 + lfWidth - m_fGrid, y2, m_fGrid, lfHeight - m_fGrid);
+                        TUGraphicsOGL.fillRect(x2, y2 + lfHeight - m_fGrid, lfWidth, m_fGrid);
                     }
                 }
             }

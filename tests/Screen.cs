@@ -46,6 +46,48 @@ namespace TUGameTests
         }
 
         /// <summary>
+        /// Opens a 320x240 game on a 0x102030 background whose first paint draws the windows,
+        /// then runs draw and closes.
+        /// </summary>
+        public static void paint(Action draw)
+        {
+            PaintGame.s_draw = draw;
+            reset();
+            new PaintGame();
+        }
+
+        class PaintGame : TUGame
+        {
+            public static Action s_draw;
+
+            public override void wmCreate()
+            {
+                setClientSize(320, 240);
+            }
+
+            public override void wmLoad()
+            {
+                setBackground(0x102030);
+            }
+
+            public override void wmPaint()
+            {
+                base.wmPaint();
+                s_draw();
+                close();
+            }
+        }
+
+        /// <summary>
+        /// Presses and releases a key as the window passes it on.
+        /// </summary>
+        public static void press(Keys key)
+        {
+            TUGameWF.s_tupwf.wmKeyDown(key);
+            TUGameWF.s_tupwf.wmKeyUp(key);
+        }
+
+        /// <summary>
         /// Forgets the windows of the games before.
         /// </summary>
         public static void reset()
