@@ -118,7 +118,7 @@ public class TUCharArray : TU2DSize
 	public int set(int val, byte zen)
 	{
 		int i, j, off;
-		sbyte bstr;
+		int bstr;
 		byte minus = 0;
 
 		if (val < 0) {
@@ -127,7 +127,8 @@ public class TUCharArray : TU2DSize
 			minus = 1;
 		}
 		if (zen != 0) {
-			bstr = 0x4F;
+			// Full-width digits are U+FF10 to U+FF19.
+			bstr = 0xFF10;
 		}else{
 			bstr = 0x30;
 		}
@@ -141,7 +142,7 @@ public class TUCharArray : TU2DSize
 		if (minus != 0) {
 			if (zen != 0) {
 				--i;
-				m_ca[i] = (char)0x817C;
+				m_ca[i] = (char)0xFF0D;
 			}else{
 				--i;
 				m_ca[i] = (char)0x002D;
@@ -172,8 +173,9 @@ public class TUCharArray : TU2DSize
 	public static char toZenkaku(char c)
 	{
 		if (isZenkaku(c) == 0) {
-			// Shifts every half-width char by the same fixed offset, used on number strings.
-			c = (char)(c + (0x8260 - 0x0041));
+			// Shifts every half-width char by the same fixed offset, used on number strings: the
+			// printable ASCII 0x21 to 0x7E lands on the full-width forms U+FF01 to U+FF5E.
+			c = (char)(c + (0xFF01 - 0x0021));
 		}
 		return c;
 	}

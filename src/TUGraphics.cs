@@ -136,9 +136,9 @@ public partial class TUGraphics {
 		ija = new uint[wh];
 
 		for (x = 0;x < wh;++x) {
-			// The inner loop always reads 32 pixels but steps rows by wh, so for sizes under 32 it
-			// reads into the next row, and for sizes over 32 the extra columns are dropped.
-			for (y = 0;y < 32;++y) {
+			// The inner loop reads the row's own wh pixels, at most 32, so for sizes over 32 the
+			// extra columns are dropped.
+			for (y = 0;y < wh && y < 32;++y) {
 				p = (int)pt[x * wh + y];
 				if (p != 0) {
 					// Column 0 maps to the highest bit, so a row reads left to right from bit 31

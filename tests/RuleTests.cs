@@ -95,6 +95,19 @@ namespace TUGameTests
         }
 
         [Fact]
+        public void FullWidthNumbersUseUnicodeForms()
+        {
+            Chars tuca = new Chars(8);
+            Assert.Equal(3, tuca.set(-12, 1));
+            Assert.StartsWith("－１２\0", tuca.text());
+            TUFont.setFont(TUFont.getTUFont(24));
+            TU2DNumber number = new TU2DNumber(-12, 1, null);
+            Assert.Equal("－１２", number.getString());
+            Assert.Equal(72, number.getWidth());
+            Assert.Equal("！Ａ～", new string(TUCharArray.toZenkaku("!A~")));
+        }
+
+        [Fact]
         public void TextWidthCountsHalfWidthAsHalfAndCsvRowsSetTheFont()
         {
             TUFont.setFont(TUFont.getTUFont(24));
@@ -177,6 +190,25 @@ namespace TUGameTests
             byte[,] glyph = TUGraphics.getFontImageByte('\u25a0', TUFont.getFont());
             Assert.Equal(255, glyph[16, 10]);
             Assert.Equal(0, glyph[0, 0]);
+        }
+
+        [Fact]
+        public void GlyphBitRowsMatchTheByteImage()
+        {
+            Font font = TUFont.getFont();
+            foreach (char c in "\u25a0A漢") {
+                uint[] bits = TUGraphics.getFontImageBit(c, font);
+                byte[,] bytes = TUGraphics.getFontImageByte(c, font);
+                for (int y = 0; y < 24; y++) {
+                    uint row = 0;
+                    for (int x = 0; x < 24; x++) {
+                        if (bytes[y, x] != 0) {
+                            row |= 1u << (31 - x);
+                        }
+                    }
+                    Assert.Equal(row, bits[y]);
+                }
+            }
         }
 
         [Fact]
