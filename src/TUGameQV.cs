@@ -14,5 +14,14 @@ namespace jp.sytelio.free.tugame {
         }
         /* OpenGLを用いたキューブバー表現 */
         public abstract void wmPaint3D();
+        /// <summary>
+        /// Paints the 3D scene in the centred projection, then the windows over it in the 2D one.
+        /// </summary>
+        public override void wmPaint() {
+            TUPanelOGL.ortho3D();
+            wmPaint3D();
+            s_tup.ortho();
+            base.wmPaint();
+        }
     }
 }

@@ -407,6 +407,44 @@ namespace TUGameTests
             Assert.NotEqual(BG, lit);
         }
 
+        class CubeGame : TUGameQV
+        {
+            public int[] px;
+
+            public override void wmCreate()
+            {
+                setClientSize(320, 240);
+            }
+
+            public override void wmLoad()
+            {
+                add(new TUWindow(150, 110, 20, 20, unchecked((int)0xff0000ff)));
+            }
+
+            public override void wmPaint3D()
+            {
+                setColor(0xff00ff00);
+                fillCube(0, 0, 0, 40);
+                // y grows upward from the centre of the window.
+                fillCube(60, 40, 0, 20);
+            }
+
+            public override void wmPaint()
+            {
+                base.wmPaint();
+                px = new[] { Screen.rgb(175, 120), Screen.rgb(160, 120), Screen.rgb(220, 80), Screen.rgb(220, 160) };
+                Screen.close();
+            }
+        }
+
+        [Fact]
+        public void GameQVPaintsItsCubesCentredUnderTheWindows()
+        {
+            Screen.reset();
+            CubeGame g = new CubeGame();
+            Assert.Equal(new[] { 0x00ff00, 0x0000ff, 0x00ff00, 0 }, g.px);
+        }
+
         [Fact]
         public void OrthoScalesTheDrawingToTheWindow()
         {
