@@ -25,6 +25,9 @@ class TUGame:TUGameWF, TUPanelListener
 	static
 	int s_iClientWidth=640;
 	public
+	static
+	float s_fStroke=1;
+	public
 	TUGame()
 	{
 // wmCreate runs before the panel exists, so a subclass can call setClientSize there to change the
@@ -150,11 +153,16 @@ s_tup.draw(d);
 	static
 	void drawRoundRect(float x,float y,float width,float height,float arcWidth,float arcHeight)
 	{
+// The corners stay square, as TU2DRoundRect draws its own.
+TUGraphicsOGL.setColor(s_tup.m_uiARGB);
+TUGraphicsOGL.drawRect(x,y,width,height,s_fStroke);
 	}
 	public
 	static
 	void fillArc(float x,float y,float width,float height,float startAngle,float arcAngle)
 	{
+TUGraphicsOGL.setColor(s_tup.m_uiARGB);
+TUGraphicsOGL.fillArc(x,y,width,height,startAngle,arcAngle,0);
 	}
 	public
 	static
@@ -284,6 +292,7 @@ s_tup.setStartLocation(x,y);
 	static
 	void setStroke(float width)
 	{
+s_fStroke=width;
 	}
 	public
 	static

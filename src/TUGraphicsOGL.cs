@@ -8,6 +8,7 @@ namespace jp.sytelio.free.tugame
 public partial class TUGraphicsOGL
 {
 	private const uint GL_QUADS = 0x0007;
+	private const uint GL_TRIANGLE_STRIP = 0x0005;
 	private const uint GL_FLOAT = 0x1406;
 	private const uint GL_LIGHTING = 0x0B50;
 	private const uint GL_TEXTURE_2D = 0x0DE1;
@@ -232,6 +233,32 @@ public partial class TUGraphicsOGL
 		fa[4] = (float)(x + width); fa[5] = y;
 		fa[6] = (float)(x + width); fa[7] = (float)(y + height);
 		drawArrays(GL_QUADS, 2, fa);
+	}
+
+	/// <summary>
+	/// 範囲に内接する楕円の弧を描きます。角度は度で、0 が 3 時の方向、正が画面上で反時計回りです
+	/// @param stroke float 0 なら中心までの扇形を塗りつぶし、正なら範囲の内側に幅 stroke の弧を描きます
+	/// </summary>
+	public static void fillArc(float x, float y, float width, float height, float startAngle, float arcAngle, float stroke)
+	{
+		int n = 64;
+		float[] fa = new float[(n + 1) * 4];
+		float rx = width / 2, ry = height / 2;
+		float cx = x + rx, cy = y + ry;
+		float ix = (stroke > 0) ? rx - stroke : 0;
+		float iy = (stroke > 0) ? ry - stroke : 0;
+		for (int i = 0; i <= n; ++i) {
+			double a = (startAngle + arcAngle * i / n) * Math.PI / 180;
+			float c = (float)Math.Cos(a);
+			// y grows downward, so turning counter-clockwise on the screen subtracts the sine.
+			float s = (float)-Math.Sin(a);
+			// Each step pairs a point on the edge with one on the inner edge, or the centre.
+			fa[i * 4] = cx + c * rx;
+			fa[i * 4 + 1] = cy + s * ry;
+			fa[i * 4 + 2] = cx + c * ix;
+			fa[i * 4 + 3] = cy + s * iy;
+		}
+		drawArrays(GL_TRIANGLE_STRIP, 2, fa);
 	}
 
 	public static void fillRectX(float x, float y0, float z0, float y1, float z1)

@@ -30,10 +30,11 @@ namespace jp.sytelio.free.tugame {
 		}
 
 		/// <summary>
-		/// Never removes anything and always returns false.
+		/// Removes every item that the collection holds; true when any was removed.
 		/// </summary>
 		public bool removeAll(IEnumerable<T> collection) {
-			bool b = false;
+			List<T> lt = new List<T>(collection);
+			bool b = base.RemoveAll(lt.Contains) > 0;
 
 			return b;
 		}

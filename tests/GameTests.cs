@@ -166,6 +166,45 @@ namespace TUGameTests
         }
 
         [Fact]
+        public void ArcFillsItsPieCounterClockwiseFromThreeOClock()
+        {
+            int[] px = null;
+            Screen.paint(() => {
+                TUGame.setColor(0xff00ff00);
+                TUGame.fillArc(100, 100, 40, 40, 0, 90);
+                px = new[] { Screen.rgb(130, 110), Screen.rgb(110, 110), Screen.rgb(130, 130), Screen.rgb(137, 103) };
+            });
+            // Only the upper right quarter is filled, and its corner lies outside the circle.
+            Assert.Equal(new[] { 0x00ff00, BG, BG, BG }, px);
+        }
+
+        [Fact]
+        public void EllipseFillsOrOutlinesItsBox()
+        {
+            int[] px = null;
+            Screen.paint(() => {
+                TUGame.draw(new TU2DEllipse(10, 10, 60, 30).setFill(1).setColor(unchecked((int)0xffff0000)), 0, 0);
+                TUGame.draw(new TU2DEllipse(100, 10, 60, 30).setStroke(3), 0, 0);
+                px = new[] { Screen.rgb(40, 25), Screen.rgb(12, 12), Screen.rgb(101, 25), Screen.rgb(105, 25), Screen.rgb(130, 25) };
+            });
+            Assert.Equal(new[] { 0xff0000, BG, 0xffffff, BG, BG }, px);
+        }
+
+        [Fact]
+        public void RoundRectOutlineUsesTheStroke()
+        {
+            int[] px = null;
+            Screen.paint(() => {
+                TUGame.setColor(0xff0000ff);
+                TUGame.setStroke(4);
+                TUGame.drawRoundRect(200, 10, 40, 40, 8, 8);
+                TUGame.setStroke(1);
+                px = new[] { Screen.rgb(203, 30), Screen.rgb(205, 30), Screen.rgb(220, 47), Screen.rgb(220, 30) };
+            });
+            Assert.Equal(new[] { 0x0000ff, BG, 0x0000ff, BG }, px);
+        }
+
+        [Fact]
         public void TextDrawsGlyphsAndContinuesOnTheNextLine()
         {
             int space = 0, square = 0, next = 0;

@@ -216,10 +216,16 @@ namespace TUGameTests
         {
             TUList<int> list = new TUList<int>();
             list.add(1);
-            list.addAll(new[] { 2, 3, 2 });
+            list.addAll(new[] { 2, 3, 2, 2 });
             list.remove(2);
-            Assert.Equal(new[] { 1, 3, 2 }, list);
-            Assert.Equal(3, list.size());
+            Assert.Equal(new[] { 1, 3, 2, 2 }, list);
+            Assert.Equal(4, list.size());
+            Assert.True(list.removeAll(new[] { 2, 9 }));
+            Assert.Equal(new[] { 1, 3 }, list);
+            Assert.False(list.removeAll(new[] { 9 }));
+            Assert.True(list.removeAll(list));
+            Assert.Equal(0, list.size());
+            list.add(4);
             list.clear();
             Assert.Equal(0, list.size());
         }
