@@ -285,8 +285,7 @@ namespace TUGameTests
 
             public override void wmLoad()
             {
-                TUColor[] tuca = { new TUColor(unchecked((int)0xffff0000)), new TUColor(unchecked((int)0xff00ff00)), new TUColor(unchecked((int)0xff0000ff)) };
-                initMesh(4, 3, 1, 0).set(16, 16, tuca);
+                initMesh(4, 3, 1, 0).set(16, 16, colours(0xffff0000, 0xff00ff00, 0xff0000ff));
                 setMesh(1, 0, 1);
                 setMeshType(2, 1, 2);
             }
