@@ -39,12 +39,6 @@ namespace jp.sytelio.free.tugame {
                 draw(m_dCursor, x, y);
             }
         }
-        public override void draw() {
-            base.draw();
-            if((m_dCursor != null) && 0 <= m_iCursor) {
-                draw(m_dCursor);
-            }
-        }
         /* 画像の数 */
         public int getRow() {
             int n = m_row;

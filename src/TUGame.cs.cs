@@ -33,8 +33,10 @@ class TUGame:TUGameWF, TUPanelListener
 // wmCreate runs before the panel exists, so a subclass can call setClientSize there to change the
 // panel size.
 wmCreate();
-s_tup=new TUPanel(this,s_iClientWidth,s_iClientHeight);
+s_tup=new TUPanel(this);
 TUGameWF.s_tupwf=s_tup;
+// The game knows its panel before the first wmSize, which setClientSize calls.
+s_tup.setClientSize(s_iClientWidth,s_iClientHeight);
 setBackground(0);
 // Application.Run blocks until the window closes, so the constructor returns only then.
 Application.Run(s_tup);
@@ -308,6 +310,7 @@ m_timer=new System.Windows.Forms.Timer();
 m_timer.Tick+=eventProcessor;
 }
 m_lTimerStart=timeGetTime();
+m_iTimerCount=0;
 // A 1 ms first tick starts frames almost at once; timer() sets the real interval afterwards.
 m_timer.Interval=1;
 m_timer.Start();

@@ -6,10 +6,9 @@ namespace jp.sytelio.free.tugame
     public class TUKey
     {
         /// <summary>
-        /// Indexed by Keys value; the array length is the number of enum names, so key codes at or
-        /// above that length are out of range.
+        /// Indexed by Keys value; every key code a key event gives is below 256.
         /// </summary>
-        public static sbyte[] s_sbaKey = new sbyte[Enum.GetNames(typeof(Keys)).Length];
+        public static sbyte[] s_sbaKey = new sbyte[256];
 
         public static void wmDown(int code)
         {

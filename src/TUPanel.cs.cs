@@ -90,6 +90,8 @@ return b;
 	Byte draw(TU2DDraw d,float x,float y,float ax,float ay)
 	{
 TU2DSize tu2ds=null;
+// Measured in the panel font that draw(d, x, y) draws it in.
+TUFont.setFont(m_tuf);
 tu2ds=d as TU2DSize;
 if(tu2ds!=null){
 // ax and ay are fractions of the size, so 0.5 and 0.5 centre the item on x,y; items without a size

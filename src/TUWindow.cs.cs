@@ -7,7 +7,7 @@ class TUWindow:ITUWindow, TU2DDraw, TUFocus
 {
 	public byte m_bEnable;
 	public
-	float m_fFont;
+	float m_fFont=new TUFont().getSize();
 	public
 	float m_fMargin;
 	public
@@ -154,6 +154,7 @@ TUGame.draw(t,x+getX(),y+getY(),ax,ay);
 	public
 	void draw<T>(T t,float x,float y)where T:TU2DDraw
 	{
+TUGame.setFont(m_fFont);
 TUGame.draw(t,x+getX(),y+getY());
 	}
 	public

@@ -26,7 +26,7 @@ namespace TUGameTests
             public override void wmCreate()
             {
                 calls.Add("create");
-                setClientSize(320, 240);
+                setClientSize(300, 200);
             }
 
             public override void wmLoad()
@@ -37,7 +37,7 @@ namespace TUGameTests
 
             public override void wmSize()
             {
-                calls.Add("size");
+                calls.Add("size " + getWidthp() + "x" + getHeightp());
             }
 
             public override void wmPaint()
@@ -59,9 +59,9 @@ namespace TUGameTests
         {
             Screen.reset();
             WindowGame g = new WindowGame();
-            Assert.Equal(new[] { "create", "size", "load", "paint" }, g.calls.GetRange(0, 4));
-            Assert.Equal(320, g.width);
-            Assert.Equal(240, g.height);
+            Assert.Equal(new[] { "create", "size 300x200", "load", "paint" }, g.calls.GetRange(0, 4));
+            Assert.Equal(300, g.width);
+            Assert.Equal(200, g.height);
             Assert.Equal(0xff0000, g.rect);
             Assert.Equal(0x203040, g.background);
         }
@@ -83,6 +83,9 @@ namespace TUGameTests
                     Thread.Sleep(200);
                 }
                 if (times.Count == 25) {
+                    setFrameRate(10);
+                }
+                if (times.Count == 29) {
                     Screen.close();
                 }
             }
@@ -98,6 +101,9 @@ namespace TUGameTests
             Assert.InRange(g.times[12] - g.times[3], 0, 30);
             // 24 frames at 50 fps take 480 ms, late ones made up.
             Assert.InRange(g.times[24] - g.times[0], 400, 900);
+            // A second setFrameRate starts the count again: frames then come 5 times as far apart.
+            double ratio = (g.times[28] - g.times[24]) / 4.0 / ((g.times[24] - g.times[0]) / 24.0);
+            Assert.InRange(ratio, 3, 8);
         }
 
         class Pad : TUWindow
@@ -125,6 +131,7 @@ namespace TUGameTests
                 Screen.press(Keys.Enter);
                 older.close();
                 Screen.press(Keys.Z);
+                Screen.press(Keys.OemQuotes);
                 Screen.close();
             }
 
@@ -141,7 +148,7 @@ namespace TUGameTests
             KeyGame g = new KeyGame();
             Assert.Equal(1, g.newer.presses);
             Assert.Equal(1, g.older.presses);
-            Assert.Equal(1, g.hook);
+            Assert.Equal(2, g.hook);
             Assert.Equal(0, TUKey.s_sbaKey[(int)Keys.Z]);
         }
 
@@ -330,6 +337,33 @@ namespace TUGameTests
             Assert.Equal(new[] { 0xff0000, 0xffff00, 0xffffff, 0xffffff, BG }, px);
         }
 
+        [Fact]
+        public void WindowTextTakesTheWindowFont()
+        {
+            int text = 0, item = 0, cell = 0;
+            Screen.paint(() => {
+                int blue = unchecked((int)0xff0000ff);
+                // Without setFont, a window's text takes the panel's first font, 24.
+                TUTextWindow tw = new TUTextWindow(0, 0, 100, 60, blue).add("\u25a0");
+                TUWindow iw = new TUWindow(100, 0, 100, 60, blue);
+                iw.setFont(40);
+                iw.add("\u25a0", 0, 0);
+                TUTableWindow tab = new TUTableWindow(1, 1, 200, 0, 100, 100, blue);
+                tab.setFont(40);
+                tab.set(0, 0, "\u25a0");
+                tab.setAlign(0, 0.5f);
+                foreach (TUWindow w in new TUWindow[] { tw, iw, tab }) {
+                    TUGame.setFont(16);
+                    w.draw();
+                }
+                text = Screen.rgb(18, 23);
+                item = Screen.rgb(128, 32);
+                // Centred on y 50 in the 40 font, the square's top lies above y 47.
+                cell = Screen.rgb(215, 47);
+            });
+            Assert.Equal(new[] { 0xffffff, 0xffffff, 0xffffff }, new[] { text, item, cell });
+        }
+
         class MenuGame : TUGame, TUCommandWindow.Listener
         {
             public List<string> heard = new List<string>();
@@ -340,7 +374,7 @@ namespace TUGameTests
             {
                 menu = new TUCommandWindow(1, 3, 0, 0, 100, 90, unchecked((int)0xff0000ff));
                 menu.set(new[] { "a", "b", "c" });
-                menu.setCursor(new TU2DRect(0, 0, 100, 30).setFill(1));
+                menu.setCursor(new TU2DRect(0, 0, 100, 30).setFill(1).setColor(unchecked((int)0x80ffffff)));
                 menu.setCursor(0);
                 menu.setChoice(this);
                 add(menu);
@@ -380,7 +414,8 @@ namespace TUGameTests
             Screen.reset();
             MenuGame g = new MenuGame();
             Assert.Equal(new[] { "choice 2", "cancel" }, g.heard);
-            Assert.Equal(0xffffff, g.cursor);
+            // The half-clear cursor is drawn once over the blue window.
+            Assert.InRange(g.cursor, 0x7c7cff, 0x8484ff);
             Assert.Equal(0x0000ff, g.other);
             // Without a listener, cancel closes the window itself.
             Assert.Equal(0, g.menu.isEnable());
