@@ -5,11 +5,7 @@ namespace jp.sytelio.free.tugame
 /// </summary>
 public class TU2DCharArray : TUCharArray, TU2DDraw
 {
-	/// <summary>
-	/// Only the char array plus font constructor sets a colour; the others leave it null for
-	/// TUFont.draw.
-	/// </summary>
-	private TUColor m_color;
+	private TUColor m_color = new TUColor(-1);
 	private TUFont m_tuf;
 	public float m_fNumSize;
 	public float m_fNumWidth;

@@ -155,9 +155,10 @@ s_tup.draw(d);
 	static
 	void drawRoundRect(float x,float y,float width,float height,float arcWidth,float arcHeight)
 	{
-// The corners stay square, as TU2DRoundRect draws its own.
+// The outline is drawn inside the box, as wide as setStroke set; each corner is an arc arcWidth
+// wide and arcHeight high.
 TUGraphicsOGL.setColor(s_tup.m_uiARGB);
-TUGraphicsOGL.drawRect(x,y,width,height,s_fStroke);
+TUGraphicsOGL.fillRoundRect(x,y,width,height,arcWidth,arcHeight,s_fStroke);
 	}
 	public
 	static

@@ -31,10 +31,12 @@ namespace jp.sytelio.free.tugame {
         }
         public TUMeshWindow<T> initMesh(Int32 width, Int32 height, Int32 layer, T t) {
             if(null != m_tumw) {
+                TUMeshWindow<T> tumw = m_tumw;
                 m_tumw = new TUMeshWindow<T>(width, height, layer, t);
+                // A later mesh takes the earlier one's place among the game's windows.
+                s_tuwm.replace(tumw, m_tumw);
             } else {
                 m_tumw = new TUMeshWindow<T>(width, height, layer, t);
-                // The window is added to the game only on the first call.
                 add(m_tumw);
             }
             return m_tumw;

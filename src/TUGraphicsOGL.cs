@@ -11,6 +11,8 @@ public partial class TUGraphicsOGL
 	private const uint GL_TRIANGLE_STRIP = 0x0005;
 	private const uint GL_FLOAT = 0x1406;
 	private const uint GL_LIGHTING = 0x0B50;
+	private const uint GL_LIGHT0 = 0x4000;
+	private const uint GL_COLOR_MATERIAL = 0x0B57;
 	private const uint GL_TEXTURE_2D = 0x0DE1;
 	private const uint GL_LINEAR = 0x2601;
 	private const uint GL_TEXTURE_MAG_FILTER = 0x2800;
@@ -261,6 +263,25 @@ public partial class TUGraphicsOGL
 		drawArrays(GL_TRIANGLE_STRIP, 2, fa);
 	}
 
+	/// <summary>
+	/// 角を丸くした四角を描きます。角は幅 aw、高さ ah の楕円の弧です
+	/// @param stroke float 0 なら塗りつぶし、正なら範囲の内側に幅 stroke の枠を描きます
+	/// </summary>
+	public static void fillRoundRect(float x, float y, float width, float height, float aw, float ah, float stroke)
+	{
+		// Filled, the straight parts reach the middle; outlined, they are stroke wide.
+		float sx = (stroke > 0) ? stroke : aw / 2;
+		float sy = (stroke > 0) ? stroke : height / 2;
+		fillArc(x, y, aw, ah, 90, 90, stroke);
+		fillArc(x + width - aw, y, aw, ah, 0, 90, stroke);
+		fillArc(x, y + height - ah, aw, ah, 180, 90, stroke);
+		fillArc(x + width - aw, y + height - ah, aw, ah, 270, 90, stroke);
+		fillRect(x, y + ah / 2, sx, height - ah);
+		fillRect(x + width - sx, y + ah / 2, sx, height - ah);
+		fillRect(x + aw / 2, y, width - aw, sy);
+		fillRect(x + aw / 2, y + height - sy, width - aw, sy);
+	}
+
 	public static void fillRectX(float x, float y0, float z0, float y1, float z1)
 	{
 		float[] fa = null;
@@ -374,6 +395,9 @@ public partial class TUGraphicsOGL
 		// Lighting is enabled only around these faces and then turned off, so whatever lighting
 		// state the caller had is not restored.
 		OGL.glEnable(GL_LIGHTING);
+		// Light 0 shines from the viewer, and the colour from setColor is the faces' material.
+		OGL.glEnable(GL_LIGHT0);
+		OGL.glEnable(GL_COLOR_MATERIAL);
 		// Each normal is set before the face it lights, since glNormal3f holds until changed.
 		OGL.glNormal3f(-1, 0, 0);
 		fillRectX(p0.x, p1.y, p0.z, p0.y, p1.z);
@@ -387,6 +411,8 @@ public partial class TUGraphicsOGL
 		fillRectY(p1.y, p0.x, p1.z, p1.x, p0.z);
 		OGL.glNormal3f(0, 0, 1);
 		fillRectZ(p1.z, p0.x, p0.y, p1.x, p1.y);
+		OGL.glDisable(GL_COLOR_MATERIAL);
+		OGL.glDisable(GL_LIGHT0);
 		OGL.glDisable(GL_LIGHTING);
 	}
 

@@ -12,6 +12,9 @@ namespace jp.sytelio.free.tugame
         private const int GL_RGBA = 0x1908;
         private const uint GL_BGRA_EXT = 0x80E1;
         private const uint GL_UNSIGNED_BYTE = 0x1401;
+        private const uint GL_TEXTURE_WRAP_S = 0x2802;
+        private const uint GL_TEXTURE_WRAP_T = 0x2803;
+        private const uint GL_CLAMP_TO_EDGE = 0x812F;
 
         public TUColor m_tuc;
         public TU2DShape m_tu2ds;
@@ -54,6 +57,9 @@ namespace jp.sytelio.free.tugame
                 fixed (byte* p = data) {
                     OGL.glTexImage2D(GL_TEXTURE_2D, 0, GL_RGBA, getWidth(), getHeight(), 0, GL_BGRA_EXT, GL_UNSIGNED_BYTE, p);
                 }
+                // Clamped, a scaled image's edges don't blend in the opposite edge.
+                OGL.glTexParameterf(GL_TEXTURE_2D, GL_TEXTURE_WRAP_S, GL_CLAMP_TO_EDGE);
+                OGL.glTexParameterf(GL_TEXTURE_2D, GL_TEXTURE_WRAP_T, GL_CLAMP_TO_EDGE);
                 OGL.glEnable(GL_TEXTURE_2D);
                 TUGraphicsOGL.fillRect(x, y, getWidth(), getHeight(), tex);
                 OGL.glDisable(GL_TEXTURE_2D);

@@ -172,7 +172,7 @@ namespace jp.sytelio.free.tugame
             m_tui = tui;
             m_width = width;
             m_height = height;
-            // Without an image the cache is empty; colour constructors resize it afterwards.
+            // Without an image the cache is empty; set(TUColor[]) sizes it to the colours.
             m_tuia = new TUImage[column() * row()];
         }
 
@@ -203,6 +203,9 @@ namespace jp.sytelio.free.tugame
             TU2DShape tu2ds = null;
             // All colours share one filled rectangle the size of a chip.
             tu2ds = new TU2DRect(m_width, m_height).setFill(1);
+            if (m_tuia.Length < tuca.Length) {
+                Array.Resize(ref m_tuia, tuca.Length);
+            }
             for (int i = 0; i < tuca.Length; i++) {
                 if (m_tuia[i] == null) {
                     m_tuia[i] = new TUImage();

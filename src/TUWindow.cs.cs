@@ -252,7 +252,7 @@ if((stroke<=0)){
 m_round=null;
 }
 else{
-// The inset border's corner radius is twice its margin.
+// The inset border's corner arcs are twice its margin wide and high, so their radius is the margin.
 var f=(float)(margin*2);
 m_round=new TU2DRoundRect(margin,margin,(float)(m_rect.getWidth()-f),(float)(m_rect.getHeight()-f),f,f);
 m_round.setColor(argb);

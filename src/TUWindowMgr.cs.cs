@@ -50,6 +50,15 @@ var b=(bool)m_list.Remove(t)?(byte)1:(byte)0;
 return b;
 	}
 	public
+	void replace(T t0,T t)
+	{
+// t takes t0's index; nothing changes when t0 is not held.
+var i=m_list.IndexOf(t0);
+if((i>=0)){
+m_list[i]=t;
+}
+	}
+	public
 	Byte setEnable(int idx,byte e)
 	{
 // Indexes at or past the end are ignored and return 0; negative indexes are not checked.

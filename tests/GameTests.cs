@@ -155,7 +155,7 @@ namespace TUGameTests
         [Fact]
         public void OutlineAndWindowBorderDrawInsideTheirBox()
         {
-            int edge = 0, inside = 0, border = 0, window = 0;
+            int edge = 0, inside = 0, border = 0, window = 0, corner = 0;
             Screen.paint(() => {
                 TUGame.draw(new TU2DRect(10, 10, 40, 40).setStroke(4).setColor(unchecked((int)0xff00ff00)), 0, 0);
                 TUWindow w = new TUWindow(100, 10, 60, 60, unchecked((int)0xff0000ff));
@@ -165,11 +165,14 @@ namespace TUGameTests
                 inside = Screen.rgb(30, 30);
                 border = Screen.rgb(105, 40);
                 window = Screen.rgb(102, 40);
+                corner = Screen.rgb(104, 14);
             });
             Assert.Equal(0x00ff00, edge);
             Assert.Equal(BG, inside);
             Assert.Equal(0xffffff, border);
             Assert.Equal(0x0000ff, window);
+            // The border's corners are round.
+            Assert.Equal(0x0000ff, corner);
         }
 
         [Fact]
@@ -198,37 +201,48 @@ namespace TUGameTests
         }
 
         [Fact]
-        public void RoundRectOutlineUsesTheStroke()
+        public void RoundRectsLeaveTheirCornersClear()
         {
-            int[] px = null;
+            int[] filled = null, outlined = null, stroked = null;
             Screen.paint(() => {
+                TUGame.draw(new TU2DRoundRect(10, 10, 40, 40, 16, 16).setFill(1).setColor(unchecked((int)0xffff0000)), 0, 0);
+                TUGame.draw(new TU2DRoundRect(60, 10, 40, 40, 16, 16).setStroke(3).setColor(unchecked((int)0xff00ff00)), 0, 0);
                 TUGame.setColor(0xff0000ff);
                 TUGame.setStroke(4);
                 TUGame.drawRoundRect(200, 10, 40, 40, 8, 8);
                 TUGame.setStroke(1);
-                px = new[] { Screen.rgb(203, 30), Screen.rgb(205, 30), Screen.rgb(220, 47), Screen.rgb(220, 30) };
+                // Corner, straight edge, middle, and a point on the corner's arc.
+                filled = new[] { Screen.rgb(11, 11), Screen.rgb(10, 30), Screen.rgb(30, 30), Screen.rgb(13, 13) };
+                outlined = new[] { Screen.rgb(61, 11), Screen.rgb(61, 30), Screen.rgb(70, 30), Screen.rgb(63, 13) };
+                stroked = new[] { Screen.rgb(200, 10), Screen.rgb(203, 30), Screen.rgb(205, 30), Screen.rgb(220, 47) };
             });
-            Assert.Equal(new[] { 0x0000ff, BG, 0x0000ff, BG }, px);
+            Assert.Equal(new[] { BG, 0xff0000, 0xff0000, 0xff0000 }, filled);
+            Assert.Equal(new[] { BG, 0x00ff00, BG, 0x00ff00 }, outlined);
+            Assert.Equal(new[] { BG, 0x0000ff, BG, 0x0000ff }, stroked);
         }
 
         [Fact]
         public void TextDrawsGlyphsAndContinuesOnTheNextLine()
         {
-            int space = 0, square = 0, next = 0;
+            int space = 0, square = 0, next = 0, chars = 0;
             Screen.paint(() => {
                 TUGame.setFont(24);
                 TUGame.setColor(0xffffffff);
                 // A half-width space advances 12, so the square starts at x 22; its glyph fills
-                // about columns 1-19 and rows 8-23 of its 24 by 24 cell.
+                // about columns 2-19 and rows 4-22 of its 24 by 24 cell.
                 TUGame.draw(" \u25a0", 10, 10);
                 TUGame.draw("\u25a0");
+                // A char array made from characters alone draws in white.
+                TUGame.draw(new TU2DCharArray("\u25a0".ToCharArray()), 100, 10);
                 space = Screen.rgb(16, 26);
                 square = Screen.rgb(32, 26);
                 next = Screen.rgb(20, 50);
+                chars = Screen.rgb(110, 26);
             });
             Assert.Equal(BG, space);
             Assert.Equal(0xffffff, square);
             Assert.Equal(0xffffff, next);
+            Assert.Equal(0xffffff, chars);
         }
 
         static string save(Bitmap bmp, string name)
@@ -269,16 +283,22 @@ namespace TUGameTests
             }
             string csv = AppDomain.CurrentDomain.BaseDirectory + "chips.csv";
             File.WriteAllText(csv, save(bmp, "sheet.png") + ", 8, 8\n");
-            int one = 0, three = 0;
+            int one = 0, three = 0, colour = 0;
             Screen.paint(() => {
                 TUImageChip tuic = TUImageChip.create(new TUCSV(csv))[0];
                 tuic.draw(1, 50, 50);
                 tuic.draw(3, 70, 50);
+                // Colour chips made in two steps.
+                TUImageChip two = new TUImageChip(8, 8);
+                two.set(colours(0xffff0000, 0xff00ff00));
+                two.draw(1, 90, 50);
                 one = Screen.rgb(54, 54);
                 three = Screen.rgb(74, 54);
+                colour = Screen.rgb(94, 54);
             });
             Assert.Equal(0x00ff00, one);
             Assert.Equal(0xffffff, three);
+            Assert.Equal(0x00ff00, colour);
         }
 
         class MapGame : TUGameMesh<int>
@@ -292,6 +312,8 @@ namespace TUGameTests
 
             public override void wmLoad()
             {
+                // The second map takes the first one's place.
+                initMesh(1, 1, 1, 0).set(16, 16, colours(0xffffffff));
                 initMesh(4, 3, 1, 0).set(16, 16, colours(0xffff0000, 0xff00ff00, 0xff0000ff));
                 setMesh(1, 0, 1);
                 setMeshType(2, 1, 2);
@@ -477,7 +499,8 @@ namespace TUGameTests
             });
             Assert.Equal(0x00ff00, plain);
             Assert.Equal(BG, outside);
-            Assert.NotEqual(BG, lit);
+            // The lit face turned to the viewer shows its colour.
+            Assert.Equal(0x00ff00, lit);
         }
 
         class CubeGame : TUGameQV
@@ -521,14 +544,22 @@ namespace TUGameTests
         [Fact]
         public void OrthoScalesTheDrawingToTheWindow()
         {
-            int scaled = 0, past = 0;
+            int scaled = 0, past = 0, left = 0, right = 0;
             float width = 0, height = 0;
+            Bitmap bmp = new Bitmap(20, 10);
+            using (Graphics gr = Graphics.FromImage(bmp)) {
+                gr.FillRectangle(Brushes.Red, 0, 0, 10, 10);
+            }
             TUGame.setOrtho(160, 120);
             Screen.paint(() => {
                 TUGame.setColor(0xffff0000);
                 TUGame.fillRect(0, 0, 10, 10);
+                // Scaled twice, the image's edges keep their own colours.
+                TUGame.draw(new TUImage(bmp), 20, 0);
                 scaled = Screen.rgb(19, 19);
                 past = Screen.rgb(21, 21);
+                left = Screen.rgb(40, 10);
+                right = Screen.rgb(79, 10);
                 // Keeping the aspect ratio, 160x60 in a 320x240 window grows to 160x120.
                 TUGame.setAspectRatio(1);
                 TUGame.setOrtho(160, 60);
@@ -540,6 +571,8 @@ namespace TUGameTests
             TUGame.setOrtho(0, 0);
             Assert.Equal(0xff0000, scaled);
             Assert.Equal(BG, past);
+            Assert.Equal(0xff0000, left);
+            Assert.Equal(BG, right);
             Assert.Equal(160, width);
             Assert.Equal(120, height);
         }
