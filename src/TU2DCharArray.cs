@@ -17,7 +17,6 @@ public class TU2DCharArray : TUCharArray, TU2DDraw
 		: base(ca)
 	{
 		set(tuf);
-		m_color = new TUColor(-1);
 	}
 
 	/// <summary>

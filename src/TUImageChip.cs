@@ -25,19 +25,17 @@ namespace jp.sytelio.free.tugame
         }
 
         /// <summary>
-        /// The image array is sized to the colour count, replacing the empty one made in init.
+        /// set sizes the image array to the colour count, replacing the empty one made in init.
         /// </summary>
         public TUImageChip(int width, int height, TUColor[] tuca, TU2DShape tu2ds)
         {
             init(null, width, height);
-            m_tuia = new TUImage[tuca.Length];
             set(tuca, tu2ds);
         }
 
         public TUImageChip(int width, int height, TUColor[] tuca)
         {
             init(null, width, height);
-            m_tuia = new TUImage[tuca.Length];
             set(tuca);
         }
 
