@@ -56,7 +56,9 @@ public class TUFont {
 
 	public static byte[,] getFontImage(char c) {
 		if (!s_di.ContainsKey(c)) {
-			s_di.Add(c, TUGraphics.getFontImageByte(c, getFont()));
+			using (Font font = getFont()) {
+				s_di.Add(c, TUGraphics.getFontImageByte(c, font));
+			}
 		}
 		byte[,] buja = s_di[c];
 		return buja;

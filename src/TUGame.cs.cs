@@ -339,8 +339,8 @@ return i1;
 wmTimer();
 m_iTimerCount=m_iTimerCount+1;
 // Milliseconds until the next frame is due: at 60 fps frame 3 is due at 3*1000/60 = 50 ms, so 40
-// ms elapsed gives 10.
-var i=(int)((float)(m_iTimerCount*1000)/m_fFrameRate-(timeGetTime()-m_lTimerStart));
+// ms elapsed gives 10. The count is multiplied as a double, so it does not overflow after hours.
+var i=(int)(m_iTimerCount*1000.0/m_fFrameRate-(timeGetTime()-m_lTimerStart));
 return i;
 	}
 	public

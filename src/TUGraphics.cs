@@ -16,7 +16,9 @@ public partial class TUGraphics {
 	 * @param clr Color 文字色
 	 */
 	public static void drawText(Bitmap bmp, string text, Font font, int x, int y, Color clr) {
-		drawText(Graphics.FromImage(bmp), text, font, x, y, clr);
+		using (Graphics g = Graphics.FromImage(bmp)) {
+			drawText(g, text, font, x, y, clr);
+		}
 	}
 
 	/**
@@ -61,12 +63,17 @@ public partial class TUGraphics {
 		Rectangle r;
 
 		r = new Rectangle(0, 0, bmp.Width, bmp.Height);
-		// The bits are never unlocked here, so the returned address stays valid but the bitmap
-		// stays locked; a second lock on the same bitmap throws until the caller unlocks it.
-		BitmapData bd = bmp.LockBits(r, ilm, bmp.PixelFormat);
-		p = bd.Scan0;
+		// The bits stay locked, so the returned address stays valid; the caller releases the lock
+		// with bmp.UnlockBits(s_bd) before it locks or draws on the bitmap again.
+		s_bd = bmp.LockBits(r, ilm, bmp.PixelFormat);
+		p = s_bd.Scan0;
 		return p;
 	}
+
+	/// <summary>
+	/// The data of the last lock that getBitmapDataAddress took.
+	/// </summary>
+	public static BitmapData s_bd;
 
 	/**
 	 * ビットマップデータへの読取り専用アドレスを返します。
@@ -80,9 +87,11 @@ public partial class TUGraphics {
 	}
 
 	/// <summary>
-	/// Keeps the last glyph bitmap alive, so its locked data stays valid until the next call.
+	/// Keeps the last glyph bitmap alive, so its locked data stays valid until the next call
+	/// releases it.
 	/// </summary>
 	private static Bitmap s_bmpFont;
+	private static BitmapData s_bdFont;
 
 	/**
 	 * 指定文字を指定形式で描いたイメージのアドレスを返します。
@@ -95,9 +104,14 @@ public partial class TUGraphics {
 	 */
 	public static System.IntPtr getFontImage([MarshalAs(UnmanagedType.U2)]char wc, Font font, PixelFormat pf) {
 		int wh = (int)font.Size;
+		if (s_bmpFont != null) {
+			s_bmpFont.UnlockBits(s_bdFont);
+			s_bmpFont.Dispose();
+		}
 		s_bmpFont = new Bitmap(wh, wh, pf);
 		drawText(s_bmpFont, wc.ToString(), font, 0, 0, Color.White);
 		System.IntPtr p = readBitmapDataAddress(s_bmpFont);
+		s_bdFont = s_bd;
 		return p;
 	}
 

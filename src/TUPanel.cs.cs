@@ -91,7 +91,7 @@ return b;
 	{
 TU2DSize tu2ds=null;
 // Measured in the panel font that draw(d, x, y) draws it in.
-TUFont.setFont(m_tuf);
+TUFont.setFont(getFont());
 tu2ds=d as TU2DSize;
 if(tu2ds!=null){
 // ax and ay are fractions of the size, so 0.5 and 0.5 centre the item on x,y; items without a size
@@ -112,7 +112,7 @@ b=0;
 }
 else{
 // Sets the panel font before drawing, so text items use it.
-TUFont.setFont(m_tuf);
+TUFont.setFont(getFont());
 d.draw(x,y);
 tu2ds=d as TU2DSize;
 // Only items that report a size move the cursor below themselves.
@@ -146,7 +146,7 @@ TUGraphicsOGL.fillRect(x,y,width,height);
 	TUFont getFont()
 	{
 TUFont tuf;
-// Falls back to the shared font when none is set, but getFontSize has no such fallback.
+// Falls back to the shared font when none is set.
 if((m_tuf==null)){
 tuf=TUFont.getTUFont();
 }
@@ -158,7 +158,7 @@ return tuf;
 	public
 	float getFontSize()
 	{
-var f=m_tuf.getSize();
+var f=getFont().getSize();
 return f;
 	}
 	public

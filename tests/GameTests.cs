@@ -104,6 +104,10 @@ namespace TUGameTests
             // A second setFrameRate starts the count again: frames then come 5 times as far apart.
             double ratio = (g.times[28] - g.times[24]) / 4.0 / ((g.times[24] - g.times[0]) / 24.0);
             Assert.InRange(ratio, 3, 8);
+            // A frame due after 2147484 frames at 10 fps comes 100 ms after the one before.
+            g.m_iTimerCount = 2147483;
+            g.m_lTimerStart = TUGame.timeGetTime() - 214748300;
+            Assert.InRange(g.countTimer(), 1, 100);
         }
 
         class Pad : TUWindow
@@ -224,7 +228,7 @@ namespace TUGameTests
         [Fact]
         public void TextDrawsGlyphsAndContinuesOnTheNextLine()
         {
-            int space = 0, square = 0, next = 0, chars = 0;
+            int space = 0, square = 0, next = 0, chars = 0, shared = 0, sharedChars = 0;
             Screen.paint(() => {
                 TUGame.setFont(24);
                 TUGame.setColor(0xffffffff);
@@ -238,11 +242,21 @@ namespace TUGameTests
                 square = Screen.rgb(32, 26);
                 next = Screen.rgb(20, 50);
                 chars = Screen.rgb(110, 26);
+                // With no panel font set, text and the next line take the shared font.
+                TUGame.set((TUFont)null);
+                TUGame.draw("\u25a0", 200, 10);
+                TUGame.draw("\u25a0");
+                TUGame.draw(new TU2DCharArray("\u25a0".ToCharArray()), 250, 10);
+                float size = TUGame.getFontSize();
+                shared = Screen.rgb(210, (int)(10 + size * 1.5f));
+                sharedChars = Screen.rgb(260, (int)(10 + size / 2));
             });
             Assert.Equal(BG, space);
             Assert.Equal(0xffffff, square);
             Assert.Equal(0xffffff, next);
             Assert.Equal(0xffffff, chars);
+            Assert.Equal(0xffffff, shared);
+            Assert.Equal(0xffffff, sharedChars);
         }
 
         static string save(Bitmap bmp, string name)
