@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Runtime.InteropServices;
 
 namespace jp.sytelio.free.tugame
 {
@@ -49,7 +48,7 @@ namespace jp.sytelio.free.tugame
         }
 
         // resolution : 画像の解像度に合わせスケールするか？
-        public static Bitmap readBMP(String fname, [MarshalAs(UnmanagedType.U1)]bool cr)
+        public static Bitmap readBMP(String fname, bool cr)
         {
             Bitmap bmp = null;
             Console.WriteLine("TUGameWF#readBMP ST " + fname + " " + cr);

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace jp.sytelio.free.tugame {
@@ -102,7 +101,7 @@ public partial class TUGraphics {
 	 * @param pf PixelFormat 画素形式
 	 * @return IntPtr アドレス
 	 */
-	public static System.IntPtr getFontImage([MarshalAs(UnmanagedType.U2)]char wc, Font font, PixelFormat pf) {
+	public static System.IntPtr getFontImage(char wc, Font font, PixelFormat pf) {
 		int wh = (int)font.Size;
 		if (s_bmpFont != null) {
 			s_bmpFont.UnlockBits(s_bdFont);
@@ -122,7 +121,7 @@ public partial class TUGraphics {
 	 * @param font Font 出力文字のフォント情報
 	 * @return IntPtr アドレス
 	 */
-	public static System.IntPtr getFontImageARGB([MarshalAs(UnmanagedType.U2)]char wc, Font font) {
+	public static System.IntPtr getFontImageARGB(char wc, Font font) {
 		System.IntPtr p = getFontImage(wc, font, PixelFormat.Format32bppArgb);
 		return p;
 	}
@@ -135,7 +134,7 @@ public partial class TUGraphics {
 	 * @param font Font 出力文字のフォント情報
 	 * @return uint[] ビット配列
 	 */
-	public unsafe static uint[] getFontImageBit([MarshalAs(UnmanagedType.U2)]char wc, Font font) {
+	public unsafe static uint[] getFontImageBit(char wc, Font font) {
 		int x, y;
 		uint[] ija = null;
 		int wh;
@@ -172,7 +171,7 @@ public partial class TUGraphics {
 	 * @param font Font 出力文字のフォント情報
 	 * @return byte[,] 
 	 */
-	public unsafe static byte[,] getFontImageByte([MarshalAs(UnmanagedType.U2)]char wc, Font font) {
+	public unsafe static byte[,] getFontImageByte(char wc, Font font) {
 		int a, b;
 		int x, y;
 		int wh;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace jp.sytelio.free.tugame
 {
@@ -90,7 +89,6 @@ namespace jp.sytelio.free.tugame
             return ret;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public static bool isRight()
         {
             bool ret = s_sbaKey[(int)Keys.Right] > 0 ? true : false;
@@ -98,7 +96,6 @@ namespace jp.sytelio.free.tugame
             return ret;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public static bool isLeft()
         {
             bool ret = s_sbaKey[(int)Keys.Left] > 0 ? true : false;
@@ -106,7 +103,6 @@ namespace jp.sytelio.free.tugame
             return ret;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public static bool isDown()
         {
             bool ret = s_sbaKey[(int)Keys.Down] > 0 ? true : false;
@@ -114,7 +110,6 @@ namespace jp.sytelio.free.tugame
             return ret;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public static bool isUp()
         {
             bool ret = s_sbaKey[(int)Keys.Up] > 0 ? true : false;

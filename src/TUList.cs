@@ -5,7 +5,6 @@ namespace jp.sytelio.free.tugame {
 	/// <summary>
 	/// Adds lower-case aliases over List so existing call sites keep working.
 	/// </summary>
-	[System.Reflection.DefaultMember("Item")]
 	public class TUList<T> : List<T> {
 		public TUList() : base() {
 		}
