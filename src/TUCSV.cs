@@ -152,18 +152,18 @@ public class TUCSV
 	public byte[][] toJagBool()
 	{
 		int x, y;
-		byte[][] src = null;
+		byte[][] dst = null;
 
 		// Each row gets its own length, so ragged rows are kept as they are.
-		src = new byte[row()][];
+		dst = new byte[row()][];
 
 		for (x = 0;x < row();++x) {
-			src[x] = new byte[column(x)];
+			dst[x] = new byte[column(x)];
 			for (y = 0;y < column(x);++y) {
-				src[x][y] = parseBool(x, y);
+				dst[x][y] = parseBool(x, y);
 			}
 		}
-		return src;
+		return dst;
 	}
 
 	/**

@@ -274,9 +274,9 @@ s_tup.set(tuf);
 TUPanelOGL.setAspectRatio(b);
 	}
 	public
-	void setFrameRate(float a)
+	void setFrameRate(float fps)
 	{
-m_fFrameRate=a;
+m_fFrameRate=fps;
 startTimer();
 	}
 	public

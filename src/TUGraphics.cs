@@ -136,7 +136,7 @@ public partial class TUGraphics {
 	 */
 	public unsafe static uint[] getFontImageBit(char wc, Font font) {
 		int x, y;
-		uint[] ija = null;
+		uint[] bits = null;
 		int wh;
 		uint[] ktuja;
 		int p;
@@ -146,7 +146,7 @@ public partial class TUGraphics {
 		// The glyph image is taken as square with side font.Size truncated to int; for 24 the loop
 		// reads a 24 by 24 block.
 		wh = (int)font.Size;
-		ija = new uint[wh];
+		bits = new uint[wh];
 
 		for (x = 0;x < wh;++x) {
 			// The inner loop reads the row's own wh pixels, at most 32, so for sizes over 32 the
@@ -156,11 +156,11 @@ public partial class TUGraphics {
 				if (p != 0) {
 					// Column 0 maps to the highest bit, so a row reads left to right from bit 31
 					// down.
-					ija[x] |= 1u << (31 - y);
+					bits[x] |= 1u << (31 - y);
 				}
 			}
 		}
-		ktuja = ija;
+		ktuja = bits;
 		return ktuja;
 	}
 

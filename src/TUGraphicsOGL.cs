@@ -79,11 +79,11 @@ public partial class TUGraphicsOGL
 		System.IntPtr hdc;
 		System.IntPtr p = ipHWnd;
 		hdc = OGL.GetDC(p);
-		System.IntPtr x = createContextHDC(hdc);
+		System.IntPtr hglrc = createContextHDC(hdc);
 		// The DC is released right after the context is made, so the context must not rely on
 		// keeping that DC.
 		OGL.ReleaseDC(p, hdc);
-		return x;
+		return hglrc;
 	}
 
 	/// <summary>

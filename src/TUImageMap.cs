@@ -413,13 +413,13 @@ namespace jp.sytelio.free.tugame
         /// </summary>
         public byte seti(int x, int y, T idx)
         {
-            int lui = getIndex(x, y);
-            if (lui >= 0) {
-                seti(lui, idx);
+            int i = getIndex(x, y);
+            if (i >= 0) {
+                seti(i, idx);
             }
 
             byte ret;
-            if (lui >= 0) {
+            if (i >= 0) {
                 ret = 1;
             } else {
                 ret = 0;

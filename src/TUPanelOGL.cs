@@ -71,8 +71,8 @@ namespace jp.sytelio.free.tugame
         // OpenGL平行投影カメラ制御
         protected static float s_fOrthoW;
         protected static float s_fOrthoH;
-        protected static float s_fHeight;
-        protected static float s_fWidth;
+        protected static float s_fHeightf;
+        protected static float s_fWidthf;
         protected static byte s_bAspectRatio;
 
         /// <summary>
@@ -181,14 +181,14 @@ namespace jp.sytelio.free.tugame
 
         public static float getHeightf()
         {
-            float ret = s_fHeight;
+            float ret = s_fHeightf;
 
             return ret;
         }
 
         public static float getWidthf()
         {
-            float ret = s_fWidth;
+            float ret = s_fWidthf;
 
             return ret;
         }
@@ -250,23 +250,21 @@ namespace jp.sytelio.free.tugame
         public void ortho()
         {
             // クライアント領域全体を使う
-            // objectの命名を間違えている fWidth はWidthではない
             if (s_fOrthoW == 0) {
-                s_fWidth = ClientSize.Width;
+                s_fWidthf = ClientSize.Width;
             } else {
-                s_fWidth = getOrthoW();
+                s_fWidthf = getOrthoW();
             }
-            // objectの命名を間違えている fHeight はHeightではない
             if (s_fOrthoH == 0) {
-                s_fHeight = ClientSize.Height;
+                s_fHeightf = ClientSize.Height;
             } else {
-                s_fHeight = getOrthoH();
+                s_fHeightf = getOrthoH();
             }
 
             glMatrixMode(GL_PROJECTION);
             glLoadIdentity();
             // Top and bottom are swapped so y grows downward like window coordinates.
-            glOrtho(0, s_fWidth, s_fHeight, 0, -32768, 32767);
+            glOrtho(0, s_fWidthf, s_fHeightf, 0, -32768, 32767);
         }
 
         public static void ortho3D()
@@ -274,7 +272,7 @@ namespace jp.sytelio.free.tugame
             glMatrixMode(GL_PROJECTION);
             glLoadIdentity();
             // Centres the origin in the current view, using the sizes set by the last ortho call.
-            glOrtho(-s_fWidth/2, s_fWidth/2, -s_fHeight/2, s_fHeight/2, -32768, 32767);
+            glOrtho(-s_fWidthf/2, s_fWidthf/2, -s_fHeightf/2, s_fHeightf/2, -32768, 32767);
         }
 
         /// <summary>
@@ -285,11 +283,11 @@ namespace jp.sytelio.free.tugame
         {
             s_fOrthoW = width;
             s_fOrthoH = height;
-            if (s_fHeight == 0) {
-                s_fHeight = height;
+            if (s_fHeightf == 0) {
+                s_fHeightf = height;
             }
-            if (s_fWidth == 0) {
-                s_fWidth = width;
+            if (s_fWidthf == 0) {
+                s_fWidthf = width;
             }
         }
     }

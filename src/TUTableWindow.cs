@@ -28,17 +28,17 @@ init(column,row);
 	void draw(float x,float y)
 	{
 base.draw(x,y);
-{var i1=0;
+{var j=0;
 for(
-;i1<m_row;
-i1++){
+;j<m_row;
+j++){
 {var i=0;
 for(
 ;i<m_column;
 i++){
  // Each cell is placed by its alignment offset inside the cell, then anchored by that same
  // fraction.
- draw(m_draw[getIndex(i,i1)],x+getAX(i, i1), y+getAY(i, i1), getAlignX(i, i1), getAlignY(i, i1));
+ draw(m_draw[getIndex(i,j)],x+getAX(i, j), y+getAY(i, j), getAlignX(i, j), getAlignY(i, j));
 } }
 } }
 	}

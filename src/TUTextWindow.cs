@@ -15,13 +15,13 @@ m_vs=new System.Collections.Generic.List<string>();
 	{
 base.draw();
 // Text lines start 8 units from the content origin and step 20 down, whatever the font size.
-var i1=8;
+var y=8;
 {var i=0;
 for(
 ;i<m_vs.Count;
 i++){
-draw(m_vs[i],8,i1);
-i1=i1+20;
+draw(m_vs[i],8,y);
+y=y+20;
 } }
 	}
 	public
