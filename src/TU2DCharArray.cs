@@ -72,10 +72,10 @@ public class TU2DCharArray : TUCharArray, TU2DDraw
 
 		for (c = 0;(c < length()) && (m_ca[c] != 0);++c) {
 			// Each character advances by its own width: half for half-width ones.
-			x = (float)(x + TUFont.draw(m_ca[c], m_color
+			x = x + TUFont.draw(m_ca[c], m_color
 					, x
 					, y
-					, getWidth(c)));
+					, getWidth(c));
 		}
 	}
 
@@ -106,7 +106,7 @@ public class TU2DCharArray : TUCharArray, TU2DDraw
 			f = base.getWidth();
 		}else{
 			// Half of the font width per length unit, the same rule as the base using this font.
-			f = (float)(getLength() * m_tuf.getWidth() / 2);
+			f = getLength() * m_tuf.getWidth() / 2;
 		}
 		return f;
 	}

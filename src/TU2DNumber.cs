@@ -70,8 +70,7 @@ public class TU2DNumber : TU2DShape
 	/// </summary>
 	public override float getWidth()
 	{
-		float f = getTU2DCharArray().getWidth();
-		return f;
+		return getTU2DCharArray().getWidth();
 	}
 
 	/// <summary>
@@ -79,9 +78,7 @@ public class TU2DNumber : TU2DShape
 	/// </summary>
 	public static List<TU2DNumber> createList(int size)
 	{
-		List<TU2DNumber> lta = null;
-
-		lta = new List<TU2DNumber>();
+		List<TU2DNumber> lta = new List<TU2DNumber>();
 		// Adds size items; zero or negative gives an empty list.
 		for (;;) {
 			--size;

@@ -99,8 +99,7 @@ namespace jp.sytelio.free.tugame {
 		/// </summary>
 		public float getX() {
 			// Throws when m_shape is null, unlike getWidth and getHeight which return 0.
-			float f = m_shape.getX() + m_x;
-			return f;
+			return m_shape.getX() + m_x;
 		}
 
 		/// <summary>
@@ -108,8 +107,7 @@ namespace jp.sytelio.free.tugame {
 		/// @return float
 		/// </summary>
 		public float getY() {
-			float f = m_shape.getY() + m_y;
-			return f;
+			return m_shape.getY() + m_y;
 		}
 
 		/// <summary>
@@ -117,8 +115,7 @@ namespace jp.sytelio.free.tugame {
 		/// @return this
 		/// </summary>
 		public TU2DShape set(TUColor tuc) {
-			TU2DShape ut = setColor(tuc.getARGB());
-			return ut;
+			return setColor(tuc.getARGB());
 		}
 
 		/// <summary>

@@ -88,8 +88,7 @@ namespace jp.sytelio.free.tugame
 
         public static TU2DString[] create(String[] sa, TUFont tuf)
         {
-            TU2DString[] tu2dsa = null;
-            tu2dsa = new TU2DString[sa.Length];
+            TU2DString[] tu2dsa = new TU2DString[sa.Length];
             for (int i = 0; i < sa.Length; i++) {
                 tu2dsa[i] = new TU2DString(sa[i], tuf);
             }
@@ -99,8 +98,7 @@ namespace jp.sytelio.free.tugame
 
         public static TU2DString[] create(String[] sa)
         {
-            TU2DString[] tu2dsa = null;
-            tu2dsa = new TU2DString[sa.Length];
+            TU2DString[] tu2dsa = new TU2DString[sa.Length];
             for (int i = 0; i < sa.Length; i++) {
                 tu2dsa[i] = new TU2DString(sa[i]);
             }
@@ -113,8 +111,7 @@ namespace jp.sytelio.free.tugame
         /// </summary>
         public static TU2DString[] create(TUCSV csv)
         {
-            TU2DString[] tu2dsa = null;
-            tu2dsa = new TU2DString[csv.row()];
+            TU2DString[] tu2dsa = new TU2DString[csv.row()];
             for (int i = 0; i < csv.row(); i++) {
                 tu2dsa[i] = new TU2DString(csv, i);
             }
@@ -143,24 +140,18 @@ namespace jp.sytelio.free.tugame
         /// </summary>
         override public float getWidth()
         {
-            float ret = getTU2DCharArray().getWidth();
-
-            return ret;
+            return getTU2DCharArray().getWidth();
         }
 
         // 基点のマージン
         public static int getAscent()
         {
-            int ret = 0;
-
-            return ret;
+            return 0;
         }
 
         public String toString()
         {
-            String ret = m_s;
-
-            return ret;
+            return m_s;
         }
 
         public TU2DString set(TUFont tuf)

@@ -27,9 +27,7 @@ public class TUCSV
 	public static string[][] split(List<string> sv)
 	{
 		int x;
-		string[][] saa = null;
-
-		saa = new string[sv.Count][];
+		string[][] saa = new string[sv.Count][];
 		for (x = 0;x < sv.Count;++x) {
 			// An empty line becomes a one-element array holding an empty string, not an empty row.
 			saa[x] = sv[x].Split(',');
@@ -44,10 +42,7 @@ public class TUCSV
 	/// <returns>int 指定行の列の要素数</returns>
 	public int column(int row)
 	{
-		int x;
-
-		x = m_saa[row].Length;
-		return x;
+		return m_saa[row].Length;
 	}
 
 	/// <summary>
@@ -56,18 +51,12 @@ public class TUCSV
 	/// <returns>int 0行目の列の要素数</returns>
 	public int column()
 	{
-		int x;
-
-		x = column(0);
-		return x;
+		return column(0);
 	}
 
 	public string get(int row, int clm)
 	{
-		string s;
-
-		s = m_saa[row][clm];
-		return s;
+		return m_saa[row][clm];
 	}
 
 	/// <summary>
@@ -77,27 +66,18 @@ public class TUCSV
 	/// <returns>Stringデータ</returns>
 	public string[] get(int row)
 	{
-		string[] sa;
-
-		sa = m_saa[row];
-		return sa;
+		return m_saa[row];
 	}
 
 	public sbyte getSByte(int row, int clm)
 	{
-		sbyte sb;
-
 		// Parses in base 10 after trimming; values outside -128 to 127 or empty fields throw.
-		sb = Convert.ToSByte(getTrim(row, clm), 10);
-		return sb;
+		return Convert.ToSByte(getTrim(row, clm), 10);
 	}
 
 	public string getTrim(int row, int clm)
 	{
-		string s;
-
-		s = get(row, clm).Trim();
-		return s;
+		return get(row, clm).Trim();
 	}
 
 	/**
@@ -108,13 +88,10 @@ public class TUCSV
 	 */
 	public byte parseBool(int row, int clm)
 	{
-		String s = null;
-
-		s = getTrim(row, clm);
+		String s = getTrim(row, clm);
 		// Only an empty field or exactly "0" gives 0; "false", "00" or " 0 " after trimming to
 		// "00" all give 1.
-		byte b = (byte)((s.Length > 0) && !(s.Equals("0")) ? 1 : 0);
-		return b;
+		return (byte)((s.Length > 0) && !(s.Equals("0")) ? 1 : 0);
 	}
 
 	/**
@@ -125,13 +102,10 @@ public class TUCSV
 	 */
 	public int parseInt(int row, int clm)
 	{
-		String s = null;
-
-		s = getTrim(row, clm);
+		String s = getTrim(row, clm);
 
 		// Only the lowercase "0x" prefix selects hex; "0X1F" reaches the base-10 parse and throws.
-		int i = s.StartsWith("0x") ? Convert.ToInt32(s.Substring(2), 16) : Convert.ToInt32(s, 10);
-		return i;
+		return s.StartsWith("0x") ? Convert.ToInt32(s.Substring(2), 16) : Convert.ToInt32(s, 10);
 	}
 
 	/**
@@ -141,8 +115,7 @@ public class TUCSV
 	{
 		// Assumes every row has as many columns as row 0; for ragged data this is not the element
 		// count.
-		int i = row() * column();
-		return i;
+		return row() * column();
 	}
 
 	/**
@@ -152,10 +125,8 @@ public class TUCSV
 	public byte[][] toJagBool()
 	{
 		int x, y;
-		byte[][] dst = null;
-
 		// Each row gets its own length, so ragged rows are kept as they are.
-		dst = new byte[row()][];
+		byte[][] dst = new byte[row()][];
 
 		for (x = 0;x < row();++x) {
 			dst[x] = new byte[column(x)];
@@ -173,10 +144,8 @@ public class TUCSV
 	public List<List<sbyte>> toListSByte()
 	{
 		int x, y;
-		List<sbyte> ls = null;
-		List<List<sbyte>> dst = null;
-
-		dst = new List<List<sbyte>>();
+		List<sbyte> ls;
+		List<List<sbyte>> dst = new List<List<sbyte>>();
 		for (x = 0;x < row();++x) {
 			ls = new List<sbyte>();
 			for (y = 0;y < column(x);++y) {
@@ -193,8 +162,7 @@ public class TUCSV
 	 */
 	public int row()
 	{
-		int x = m_saa.Length;
-		return x;
+		return m_saa.Length;
 	}
 }
 }

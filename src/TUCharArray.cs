@@ -28,8 +28,7 @@ public class TUCharArray : TU2DSize
 	public virtual float getHeight()
 	{
 		// Uses the global default font, so the height follows whatever font was set last.
-		float f = TUFont.s_o.getSize();
-		return f;
+		return TUFont.s_o.getSize();
 	}
 
 	/// <summary>
@@ -41,9 +40,9 @@ public class TUCharArray : TU2DSize
 
 		// A half-width character is drawn at half the size: with 24 it takes 12.
 		if (TUCharArray.isZenkaku(m_ca[off]) != 0) {
-			f = (float)(size);
+			f = size;
 		}else{
-			f = (float)(size / 2);
+			f = size / 2;
 		}
 		return f;
 	}
@@ -53,8 +52,7 @@ public class TUCharArray : TU2DSize
 	/// </summary>
 	public virtual float getWidth(int off)
 	{
-		float f = getWidth(off, getHeight());
-		return f;
+		return getWidth(off, getHeight());
 	}
 
 	/// <summary>
@@ -64,8 +62,7 @@ public class TUCharArray : TU2DSize
 	{
 		// getLength counts half-width as 1 and full-width as 2, so half a size per unit: "A" plus
 		// one kanji at 24 gives 36.
-		float f = (float)(getLength() * TUFont.s_o.getSize() / 2);
-		return f;
+		return getLength() * TUFont.s_o.getSize() / 2;
 	}
 
 	/// <summary>
@@ -105,8 +102,7 @@ public class TUCharArray : TU2DSize
 	 */
 	public int length()
 	{
-		int x = m_ca.Length;
-		return x;
+		return m_ca.Length;
 	}
 
 	/// <summary>
@@ -198,8 +194,7 @@ public class TUCharArray : TU2DSize
 
 	public static char[] toZenkaku(String s)
 	{
-		char[] ca = toZenkaku(s.ToCharArray());
-		return ca;
+		return toZenkaku(s.ToCharArray());
 	}
 }
 }

@@ -22,8 +22,7 @@ public class TUColor
 	/// <returns>単色ARGB　Aα　Rred　Ggreen　Bblue</returns>
 	public int getARGB()
 	{
-		int i = m_argb;
-		return i;
+		return m_argb;
 	}
 }
 }

@@ -18,8 +18,7 @@ public class TUFile
 	{
 		// Shift_JIS is fixed here, so files in UTF-8 or another encoding load without error but
 		// with wrong characters.
-		string[] sv = System.IO.File.ReadAllLines(filename, System.Text.Encoding.GetEncoding("shift_jis"));
-		return sv;
+		return File.ReadAllLines(filename, Encoding.GetEncoding("shift_jis"));
 	}
 
 	/// <summary>
@@ -30,8 +29,7 @@ public class TUFile
 	public static List<string> readString(string filename)
 	{
 		// Each call rereads the whole file; the list is a fresh copy the caller owns.
-		List<string> sv = new List<string>(TUFile.readAllLines(filename));
-		return sv;
+		return new List<string>(readAllLines(filename));
 	}
 }
 

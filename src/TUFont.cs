@@ -7,8 +7,8 @@ public class TUFont {
 	/// Glyph cache shared by every font object: images are always rendered at the default size, so
 	/// each character is stored once whatever size it is drawn at.
 	/// </summary>
-	private static readonly Dictionary<char, byte[,]> s_di = new Dictionary<char, byte[,]>(new Dictionary<char, byte[,]>());
-	private static readonly Dictionary<float, TUFont> s_do = new Dictionary<float, TUFont>(new Dictionary<float, TUFont>());
+	private static readonly Dictionary<char, byte[,]> s_di = new Dictionary<char, byte[,]>();
+	private static readonly Dictionary<float, TUFont> s_do = new Dictionary<float, TUFont>();
 	public float m_fSize;
 	public float m_fWidth;
 	private static int s_iSize = 24;
@@ -27,31 +27,25 @@ public class TUFont {
 	}
 
 	public static TUFont getTUFont(float size) {
-		TUFont tuf;
-
 		// Not thread-safe; concurrent first calls for the same size can throw on the duplicate
 		// add.
 		if (!s_do.ContainsKey(size)) {
 			s_do.Add(size, new TUFont(size));
 		}
-		tuf = s_do[size];
-		return tuf;
+		return s_do[size];
 	}
 
 	public static TUFont getTUFont() {
-		TUFont tuf = s_o;
-		return tuf;
+		return s_o;
 	}
 
 	public static Font getFont(int size) {
 		// The size is in pixels, so the glyph bitmap side matches the number given.
-		Font tuf = new Font("MS Gothic", size, GraphicsUnit.Pixel);
-		return tuf;
+		return new Font("MS Gothic", size, GraphicsUnit.Pixel);
 	}
 
 	public static Font getFont() {
-		Font tuf = getFont(s_iSize);
-		return tuf;
+		return getFont(s_iSize);
 	}
 
 	public static byte[,] getFontImage(char c) {
@@ -60,30 +54,22 @@ public class TUFont {
 				s_di.Add(c, TUGraphics.getFontImageByte(c, font));
 			}
 		}
-		byte[,] buja = s_di[c];
-		return buja;
+		return s_di[c];
 	}
 
 	public float getHeight() {
-		float f;
-
-		f = m_fSize;
-		return f;
+		return m_fSize;
 	}
 
 	public float getSize() {
-		float f;
-
-		f = m_fSize;
-		return f;
+		return m_fSize;
 	}
 
 	public static float draw(char c, TUColor tuc, float x, float y, float width) {
 		// Draws at the current default size and returns the width passed in unchanged, so the
 		// caller decides the advance.
-		draw(c, x, y, s_o.m_fSize, s_o.m_fSize, (uint)(tuc.getARGB()));
-		float f = width;
-		return f;
+		draw(c, x, y, s_o.m_fSize, s_o.m_fSize, (uint)tuc.getARGB());
+		return width;
 	}
 
 	public static void draw(char c, float x, float y, float w, float h, uint argb) {

@@ -33,10 +33,7 @@ public class TUShape {
 	 * @return float 高さ
 	 */
 	public float getHeight() {
-		float f;
-
-		f = m_fHeight;
-		return f;
+		return m_fHeight;
 	}
 
 	/**
@@ -44,9 +41,7 @@ public class TUShape {
 	 * @return float 幅
 	 */
 	public float getWidth() {
-		float f;
-		f = m_fWidth;
-		return f;
+		return m_fWidth;
 	}
 
 	/**
@@ -54,10 +49,7 @@ public class TUShape {
 	 * @return float X 参照情報
 	 */
 	public float getX() {
-		float f;
-
-		f = m_fX;
-		return f;
+		return m_fX;
 	}
 
 	/**
@@ -65,10 +57,7 @@ public class TUShape {
 	 * @return float Y 参照情報
 	 */
 	public float getY() {
-		float f;
-
-		f = m_fY;
-		return f;
+		return m_fY;
 	}
 }
 }
