@@ -5,12 +5,12 @@ public
 class TUGame:TUGameWF, TUPanelListener
 {
 	public
-	static Random s_rand=new System.Random();
+	static Random s_rand=new Random();
 	public
 	static TUPanel s_tup;
 	public
 	static
-	TUWindowMgr<ITUWindow> s_tuwm=new jp.sytelio.free.tugame.TUWindowMgr<ITUWindow>();
+	TUWindowMgr<ITUWindow> s_tuwm=new TUWindowMgr<ITUWindow>();
 	public Timer m_timer;
 	public
 	float m_fFrameRate;
@@ -184,8 +184,7 @@ return tuf;
 	static
 	float getFontSize()
 	{
-var i=s_tup.getFontSize();
-return i;
+return s_tup.getFontSize();
 	}
 	public
 	static
@@ -327,11 +326,9 @@ public
 	static
 	int timeGetTime()
 	{
-int i1;
-var date=System.DateTime.Now;
+var date=DateTime.Now;
 // One tick is 100 ns, so dividing by 10000 gives milliseconds; the int cast wraps on large values.
-i1=(int)((date.Ticks/10000));
-return i1;
+return (int)(date.Ticks/10000);
 	}
 	public
 	int countTimer()

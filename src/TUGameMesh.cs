@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace jp.sytelio.free.tugame {
     /// <summary>
@@ -70,7 +71,7 @@ namespace jp.sytelio.free.tugame {
             Byte b = m_tumw.set(x, y, v);
             return b;
         }
-        public TUMeshWindow<T> setMeshType(System.Collections.Generic.List<System.Collections.Generic.List<T>> vvt) {
+        public TUMeshWindow<T> setMeshType(List<List<T>> vvt) {
             TUMeshWindow<T> tumw = m_tumw.setType(vvt);
             return tumw;
         }

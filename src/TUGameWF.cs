@@ -50,9 +50,8 @@ namespace jp.sytelio.free.tugame
         // resolution : 画像の解像度に合わせスケールするか？
         public static Bitmap readBMP(String fname, bool cr)
         {
-            Bitmap bmp = null;
             Console.WriteLine("TUGameWF#readBMP ST " + fname + " " + cr);
-            bmp = readBMP(fname);
+            Bitmap bmp = readBMP(fname);
 if (cr) {
             clearResolution(bmp);
 }

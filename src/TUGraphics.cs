@@ -138,7 +138,6 @@ public partial class TUGraphics {
 		int x, y;
 		uint[] bits = null;
 		int wh;
-		uint[] ktuja;
 		int p;
 		uint* pt;
 		System.IntPtr data = getFontImageARGB(wc, font);
@@ -160,8 +159,7 @@ public partial class TUGraphics {
 				}
 			}
 		}
-		ktuja = bits;
-		return ktuja;
+		return bits;
 	}
 
 	/**
@@ -176,7 +174,6 @@ public partial class TUGraphics {
 		int x, y;
 		int wh;
 		byte[,] data = null;
-		byte[,] boja;
 		uint* pt;
 		System.IntPtr p;
 
@@ -198,8 +195,7 @@ public partial class TUGraphics {
 				data[y, x] = (byte)a;
 			}
 		}
-		boja = data;
-		return boja;
+		return data;
 	}
 }
 }

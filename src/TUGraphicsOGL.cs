@@ -40,8 +40,8 @@ public partial class TUGraphicsOGL
 		float h;
 
 		// One cell per data element; a 24 by 24 glyph drawn 48 wide gives cells 2 units wide.
-		float fx = (float)(width / data.GetLength(1));
-		h = (float)(height / data.GetLength(0));
+		float fx = width / data.GetLength(1);
+		h = height / data.GetLength(0);
 		float b0, g0, r0, a0;
 		// Byte 0 is blue, 1 green, 2 red, 3 alpha, matching 0xAARRGGBB.
 		b0 = toFloat(argb, 0);
@@ -56,7 +56,7 @@ public partial class TUGraphicsOGL
 					OGL.glColor4f(r0, g0, b0, (float)(a0 * data[b, a] / 255.0));
 					// Each non-zero cell is its own quad, so a 24 by 24 glyph can issue up to 576
 					// draw calls.
-					fillRect((float)(x + a * fx), (float)(y + b * h), fx, h);
+					fillRect(x + a * fx, y + b * h, fx, h);
 				}
 			}
 		}
@@ -68,21 +68,19 @@ public partial class TUGraphicsOGL
 	public static float toFloat(uint src, int pos)
 	{
 		// pos counts bytes from the low end; pos 3 on 0x80FF0000 gives 0x80, about 0.502.
-		src = (uint)(src >> (pos * 8));
-		src = (uint)(src & 0xFF);
-		float f = (float)((float)src / 255.0);
-		return f;
+		src = src >> (pos * 8);
+		src = src & 0xFF;
+		return (float)(src / 255.0);
 	}
 
 	public static System.IntPtr createContextHWnd(System.IntPtr ipHWnd)
 	{
 		System.IntPtr hdc;
-		System.IntPtr p = ipHWnd;
-		hdc = OGL.GetDC(p);
+		hdc = OGL.GetDC(ipHWnd);
 		System.IntPtr hglrc = createContextHDC(hdc);
 		// The DC is released right after the context is made, so the context must not rely on
 		// keeping that DC.
-		OGL.ReleaseDC(p, hdc);
+		OGL.ReleaseDC(ipHWnd, hdc);
 		return hglrc;
 	}
 
@@ -122,13 +120,9 @@ public partial class TUGraphicsOGL
 	{
 		byte[] bsa;
 		BitmapData bd = null;
-		bsa = null;
 		int bc;
-		byte[] bsa0;
 		System.IntPtr p;
-		Rectangle r;
-		Rectangle r0 = new Rectangle(0, 0, bmp.Width, bmp.Height);
-		r = r0;
+		Rectangle r = new Rectangle(0, 0, bmp.Width, bmp.Height);
 
 		// Locks as 32bpp ARGB regardless of the stored format, so the copy is always 4 bytes per
 		// pixel.
@@ -140,8 +134,7 @@ public partial class TUGraphicsOGL
 		Marshal.Copy(p, bsa, 0, bc);
 		// Unlock after the copy; the byte array is independent of the bitmap afterwards.
 		bmp.UnlockBits(bd);
-		bsa0 = bsa;
-		return bsa0;
+		return bsa;
 	}
 
 	public static void drawBitImage(float x, float y, uint[] data, int w, int h, float ax, float ay)
@@ -149,7 +142,7 @@ public partial class TUGraphicsOGL
 		int j = 0;
 		// data must hold at least h rows; rows go downward by ay each.
 		while (j < h) {
-			drawBitImage(x, (float)(y + j * ay), data[j], w, h, ax, ay);
+			drawBitImage(x, y + j * ay, data[j], w, h, ax, ay);
 			++j;
 		}
 	}
@@ -164,7 +157,7 @@ public partial class TUGraphicsOGL
 				fillRect(x, y, ax, ay);
 			}
 			--j;
-			x = (float)(x + ax);
+			x = x + ax;
 		}
 	}
 
@@ -210,8 +203,8 @@ public partial class TUGraphicsOGL
 	{
 		// Filters apply to the currently bound texture, which the caller must bind first; tex must
 		// hold 8 floats, one pair per corner in fillRect's vertex order.
-		OGL.glTexParameterf(GL_TEXTURE_2D, (uint)GL_TEXTURE_MIN_FILTER, GL_LINEAR);
-		OGL.glTexParameterf(GL_TEXTURE_2D, (uint)GL_TEXTURE_MAG_FILTER, GL_LINEAR);
+		OGL.glTexParameterf(GL_TEXTURE_2D, GL_TEXTURE_MIN_FILTER, GL_LINEAR);
+		OGL.glTexParameterf(GL_TEXTURE_2D, GL_TEXTURE_MAG_FILTER, GL_LINEAR);
 		OGL.glEnableClientState(GL_TEXTURE_COORD_ARRAY);
 		OGL.glTexCoordPointer(2, GL_FLOAT, 0, tex);
 		fillRect(x, y, width, height);
@@ -225,15 +218,13 @@ public partial class TUGraphicsOGL
 	/// </summary>
 	public static void fillRect(float x, float y, float width, float height)
 	{
-		float[] fa = null;
-
-		fa = new float[8];
+		float[] fa = new float[8];
 		// Corners go bottom-left, top-left, top-right, bottom-right in y-down coordinates, the
 		// order texture coordinates must follow.
-		fa[0] = x;	  fa[1] = (float)(y + height);
+		fa[0] = x;	  fa[1] = y + height;
 		fa[2] = x;	  fa[3] = y;
-		fa[4] = (float)(x + width); fa[5] = y;
-		fa[6] = (float)(x + width); fa[7] = (float)(y + height);
+		fa[4] = x + width; fa[5] = y;
+		fa[6] = x + width; fa[7] = y + height;
 		drawArrays(GL_QUADS, 2, fa);
 	}
 
@@ -284,9 +275,7 @@ public partial class TUGraphicsOGL
 
 	public static void fillRectX(float x, float y0, float z0, float y1, float z1)
 	{
-		float[] fa = null;
-
-		fa = new float[12];
+		float[] fa = new float[12];
 		fa[0] = x; fa[1] = y0; fa[2] = z0;
 		fa[3] = x; fa[4] = y1; fa[5] = z0;
 		fa[6] = x; fa[7] = y1; fa[8] = z1;
@@ -296,9 +285,7 @@ public partial class TUGraphicsOGL
 
 	public static void fillRectY(float y, float x0, float z0, float x1, float z1)
 	{
-		float[] fa = null;
-
-		fa = new float[12];
+		float[] fa = new float[12];
 		fa[0] = x0; fa[1] = y; fa[2] = z0;
 		fa[3] = x1; fa[4] = y; fa[5] = z0;
 		fa[6] = x1; fa[7] = y; fa[8] = z1;
@@ -308,9 +295,7 @@ public partial class TUGraphicsOGL
 
 	public static void fillRectZ(float z, float x0, float y0, float x1, float y1)
 	{
-		float[] fa = null;
-
-		fa = new float[12];
+		float[] fa = new float[12];
 		fa[0] = x0; fa[1] = y0; fa[2] = z;
 		fa[3] = x1; fa[4] = y0; fa[5] = z;
 		fa[6] = x1; fa[7] = y1; fa[8] = z;
@@ -335,10 +320,10 @@ public partial class TUGraphicsOGL
 		p1.x = tur.x;
 		p1.y = tur.y;
 		// The box is centred on cz in depth; height 4 at cz 10 spans z 8 to 12.
-		p1.z = (float)(cz - height / 2);
-		p0.x = (float)(tur.x + tur.width);
-		p0.y = (float)(tur.y + tur.height);
-		p0.z = (float)(cz + height / 2);
+		p1.z = cz - height / 2;
+		p0.x = tur.x + tur.width;
+		p0.y = tur.y + tur.height;
+		p0.z = cz + height / 2;
 		// p1 is the lower corner and p0 the upper one when passed on.
 		fillRectangularParallelepiped(p1, p0, normal);
 	}
@@ -358,8 +343,8 @@ public partial class TUGraphicsOGL
 		TURect tur;
 		tur = default(TURect);
 		// The rectangle is centred on cx, cy; width 10 at cx 0 gives x from -5 to 5.
-		tur.x = (float)(cx - width / 2);
-		tur.y = (float)(cy - depth / 2);
+		tur.x = cx - width / 2;
+		tur.y = cy - depth / 2;
 		tur.width = width;
 		tur.height = depth;
 		fillRectangularParallelepiped(tur, cz, height, normal);

@@ -73,9 +73,8 @@ namespace jp.sytelio.free.tugame
 
         public static TUImage[] create(String[] fname)
         {
-            TUImage[] tuia = null;
             int n = fname.Length;
-            tuia = new TUImage[n];
+            TUImage[] tuia = new TUImage[n];
             for (int i = 0; i < n; i++) {
                 tuia[i] = new TUImage(fname[i]);
             }

@@ -61,9 +61,8 @@ namespace jp.sytelio.free.tugame
 
         public static TUImageChip[] create(TUImage[] tuia, int width, int height)
         {
-            TUImageChip[] tuica = null;
             int n = tuia.Length;
-            tuica = new TUImageChip[n];
+            TUImageChip[] tuica = new TUImageChip[n];
             for (int i = 0; i < n; i++) {
                 tuica[i] = new TUImageChip(tuia[i], width, height);
             }
@@ -80,8 +79,7 @@ namespace jp.sytelio.free.tugame
 
         public static TUImageChip[] create(TUCSV csv)
         {
-            TUImageChip[] tuica = null;
-            tuica = new TUImageChip[csv.row()];
+            TUImageChip[] tuica = new TUImageChip[csv.row()];
             for (int i = 0; i < tuica.Length; i++) {
                 tuica[i] = create(csv, i);
             }
@@ -91,8 +89,7 @@ namespace jp.sytelio.free.tugame
 
         public static TUImageChip[] create(String[][] arg)
         {
-            TUImageChip[] tuica = null;
-            tuica = new TUImageChip[arg.Length];
+            TUImageChip[] tuica = new TUImageChip[arg.Length];
             for (int i = 0; i < arg.Length; i++) {
                 tuica[i] = create(arg[i]);
             }
@@ -198,9 +195,8 @@ namespace jp.sytelio.free.tugame
 
         public void set(TUColor[] tuca)
         {
-            TU2DShape tu2ds = null;
             // All colours share one filled rectangle the size of a chip.
-            tu2ds = new TU2DRect(m_width, m_height).setFill(1);
+            TU2DShape tu2ds = new TU2DRect(m_width, m_height).setFill(1);
             if (m_tuia.Length < tuca.Length) {
                 Array.Resize(ref m_tuia, tuca.Length);
             }

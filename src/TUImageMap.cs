@@ -329,7 +329,7 @@ namespace jp.sytelio.free.tugame
         public int search(float mx, float my, T[] sa, float range)
         {
             int x, y;
-            float vx, vy, vz;
+            float vy, vz;
             int ret = -1;
 
             int x0 = (int)(mx - range);
@@ -344,7 +344,7 @@ namespace jp.sytelio.free.tugame
                     if (isType(x, y, sa) == 0) {
                         continue;
                     }
-                    vz = (float)(x - mx);
+                    vz = x - mx;
                     vz = vz * vz + vy;
                     if (range > vz) {
                         range = vz;

@@ -42,42 +42,32 @@ sett(i,idx[i]);
 	public
 	void set(TUImageChip tuic)
 	{
-TUImageMap<T> tui=null;
 // Applies the chip to every layer in list order; an empty manager does nothing.
-foreach (var v in m_list) {
-tui=v;
+foreach (var tui in m_list) {
 tui.set(tuic);
 } }
 	public
 	void set(int width,int height,TUColor[] tuca)
 	{
-TUImageMap<T> tui=null;
-foreach (var v in m_list) {
-tui=v;
+foreach (var tui in m_list) {
 tui.set(width,height,tuca);
 } }
 	public
 	void setGrid(TUColor tuc,float width)
 	{
-TUImageMap<T> tui=null;
-foreach (var v in m_list) {
-tui=v;
+foreach (var tui in m_list) {
 tui.setGrid(tuc,width);
 } }
 	public
 	void setLocation(float x,float y)
 	{
-TUImageMap<T> tui=null;
-foreach (var v in m_list) {
-tui=v;
+foreach (var tui in m_list) {
 tui.setLocation(x,y);
 } }
 	public
 	void setLoop(byte x,byte y)
 	{
-TUImageMap<T> tui=null;
-foreach (var v in m_list) {
-tui=v;
+foreach (var tui in m_list) {
 tui.setLoop(x,y);
 } }
 	public

@@ -19,10 +19,9 @@ namespace jp.sytelio.free.tugame
         /// </summary>
         public static int getAngle8()
         {
-            int[] i8_angle = null;
             int bits = 0;
 
-            i8_angle = new int[16];
+            int[] i8_angle = new int[16];
             i8_angle[0x00]=-1;  // --
             i8_angle[0x01]=0;  // ->
             i8_angle[0x02]=2;  // ^
@@ -91,28 +90,28 @@ namespace jp.sytelio.free.tugame
 
         public static bool isRight()
         {
-            bool ret = s_sbaKey[(int)Keys.Right] > 0 ? true : false;
+            bool ret = s_sbaKey[(int)Keys.Right] > 0;
 
             return ret;
         }
 
         public static bool isLeft()
         {
-            bool ret = s_sbaKey[(int)Keys.Left] > 0 ? true : false;
+            bool ret = s_sbaKey[(int)Keys.Left] > 0;
 
             return ret;
         }
 
         public static bool isDown()
         {
-            bool ret = s_sbaKey[(int)Keys.Down] > 0 ? true : false;
+            bool ret = s_sbaKey[(int)Keys.Down] > 0;
 
             return ret;
         }
 
         public static bool isUp()
         {
-            bool ret = s_sbaKey[(int)Keys.Up] > 0 ? true : false;
+            bool ret = s_sbaKey[(int)Keys.Up] > 0;
 
             return ret;
         }

@@ -5,7 +5,7 @@ public
 class TUMain
 {
 	static
-	TUList<TUFocus> s_focus=new jp.sytelio.free.tugame.TUList<TUFocus>();
+	TUList<TUFocus> s_focus=new TUList<TUFocus>();
 	public
 	static
 	void addFocus(TUFocus tuf)

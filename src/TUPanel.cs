@@ -55,8 +55,7 @@ tui.draw(x,y);
 	float draw(char c,float x,float y)
 	{
 // Returns the advance width, which the char[] overload adds to x to place the next glyph.
-var i=getFont().draw(c,x,y,m_uiARGB);
-return i;
+return getFont().draw(c,x,y,m_uiARGB);
 	}
 	public
 	void draw(char[] ca,float x,float y)
@@ -182,8 +181,7 @@ m_tuf=TUFont.getTUFont(size);
 	{
 // Manual start position is needed or Windows Forms ignores Location.
 StartPosition=FormStartPosition.Manual;
-var p1=new Point(x,y);
-this.Location=p1;
+Location=new Point(x,y);
 	}
 }
 }

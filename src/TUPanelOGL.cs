@@ -127,10 +127,7 @@ namespace jp.sytelio.free.tugame
             wglMakeCurrent(lHDC, m_hGLRC);
 
             Size lSize = ClientSize;
-
-            Size lSize2;
-            lSize2 = ClientSize;
-            glViewport(0, 0, lSize2.Width, lSize.Height);
+            glViewport(0, 0, lSize.Width, lSize.Height);
 
             // Clear must precede the projection and listener drawing; it does nothing until
             // setClear is called.
@@ -207,12 +204,12 @@ namespace jp.sytelio.free.tugame
             } else {
                 float lcy;
                 float lc;
-                lcy = s_fOrthoH / (float)getHeightp();
-                lc  = s_fOrthoW / (float)getWidthp();
+                lcy = s_fOrthoH / getHeightp();
+                lc  = s_fOrthoW / getWidthp();
                 if (lcy >= lc) {
                     ret = s_fOrthoH;
                 } else {
-                    ret = (float)(getHeightp() * lc);
+                    ret = getHeightp() * lc;
                 }
             }
 
@@ -228,12 +225,12 @@ namespace jp.sytelio.free.tugame
             } else {
                 float lcy;
                 float lc;
-                lcy = s_fOrthoH / (float)getHeightp();
-                lc  = s_fOrthoW / (float)getWidthp();
+                lcy = s_fOrthoH / getHeightp();
+                lc  = s_fOrthoW / getWidthp();
                 if (lcy <= lc) {
                     ret = s_fOrthoW;
                 } else {
-                    ret = (float)(getWidthp() * lcy);
+                    ret = getWidthp() * lcy;
                 }
             }
 

@@ -70,23 +70,21 @@ return f;
 	float getAX(int x,int y)
 	{
 var f=getX(x);
-var f1=getAlignX(x, y);
-if((f1!=0)){
-f=(float)(f+getWidth(x)*f1);
+var ax=getAlignX(x, y);
+if((ax!=0)){
+f=f+getWidth(x)*ax;
 }
-var f2=f;
-return f2;
+return f;
 	}
 	public
 	float getAY(int x,int y)
 	{
 var f=getY(y);
-var f1=getAlignY(x, y);
-if((f1!=0)){
-f=(float)(f+getHeight(y)*f1);
+var ay=getAlignY(x, y);
+if((ay!=0)){
+f=f+getHeight(y)*ay;
 }
-var f2=f;
-return f2;
+return f;
 	}
 	public
 	float getWidth(int x)

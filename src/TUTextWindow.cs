@@ -8,7 +8,7 @@ class TUTextWindow:TUWindow
 	public
 	TUTextWindow(float x,float y,float width,float height,int argb):base(x,y,width,height,argb)
 	{
-m_vs=new System.Collections.Generic.List<string>();
+m_vs=new List<string>();
 	}
 	override public
 	void draw()
@@ -26,7 +26,7 @@ y=y+20;
 	}
 	public
 	TUTextWindow add(params string[] args)
-	{TUTextWindow tuws;
+	{
 {var i=0;
 for(
 ;i<args.Length;
@@ -35,24 +35,19 @@ i++){
 if((args[i]!=null)){
 m_vs.Add(args[i]);
 } } }
-tuws=this;
-return tuws;
+return this;
 	}
 	public
 	TUTextWindow clear()
 	{
-TUTextWindow tuws;
-tuws=this;
 m_vs.Clear();
-return tuws;
+return this;
 	}
 	public
 	TUTextWindow set(params string[] args)
-	{TUTextWindow tuws;
+	{
 clear();
-var tuws1=add(args);
-tuws=tuws1;
-return tuws;
+return add(args);
 	}
 }
 }

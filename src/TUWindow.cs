@@ -25,7 +25,7 @@ m_rect=new TU2DRect(x,y,width,height);
 m_rect.setFill(1);
 m_rect.setColor(argb);
 m_bEnable=1;
-m_vDraw=new System.Collections.Generic.List<TU2DDraw>();
+m_vDraw=new List<TU2DDraw>();
 // Every new window takes keypad focus at once.
 TUMain.setFocus(this);
 	}
@@ -35,7 +35,7 @@ TUMain.setFocus(this);
 m_rect=new TU2DRect();
 m_rect.setFill(1);
 m_bEnable=1;
-m_vDraw=new System.Collections.Generic.List<TU2DDraw>();
+m_vDraw=new List<TU2DDraw>();
 TUMain.setFocus(this);
 	}
 	virtual public
@@ -92,15 +92,11 @@ return i;
 	int add(TU2DDraw[] da,int off,int len)
 	{
 // Returns the index of the first added item, unlike the single-item add, which returns the last.
-int i;
-var i1=m_vDraw.Count;
-TU2DDraw tu2dd;
+var i=m_vDraw.Count;
 while ((len-->0)){
-tu2dd=da[off];
-add(tu2dd);
+add(da[off]);
 off=off+1;
 }
-i=i1;
 return i;
 	}
 	virtual public
@@ -113,9 +109,7 @@ return i;
 	int add<T>(List<T> ld)where T:TU2DDraw
 	{
 int i;
-T tu2dd;
-foreach (var v in ld) {
-tu2dd=v;
+foreach (var tu2dd in ld) {
 m_vDraw.Add(tu2dd);
 }
 // Returns the last index; an empty list gives Count-1, which is -1 when nothing was held before.
@@ -166,13 +160,11 @@ TUGame.draw(t,x+getX(),y+getY());
 	virtual public
 	void draw(float x,float y)
 	{
-TU2DDraw tu2dd=null;
 TUGame.draw(m_rect,x,y);
 // The border is drawn relative to the window's top-left corner; a null border reaches TUGame.draw,
 // which skips it.
 TUGame.draw(m_round,x+m_rect.getX(),y+m_rect.getY());
-foreach (var v in m_vDraw) {
-tu2dd=v;
+foreach (var tu2dd in m_vDraw) {
 // Items are placed relative to the content area inside the margin, via getX and getY.
 draw<TU2DDraw>(tu2dd,x,y);
 } }
@@ -202,25 +194,25 @@ return tu2dd;
 	public
 	float getHeight()
 	{
-var f=(float)(m_rect.getHeight()-m_fMargin*2);
+var f=m_rect.getHeight()-m_fMargin*2;
 return f;
 	}
 	public
 	float getWidth()
 	{
-var f=(float)(m_rect.getWidth()-m_fMargin*2);
+var f=m_rect.getWidth()-m_fMargin*2;
 return f;
 	}
 	public
 	float getX()
 	{
-var f=(float)(m_rect.getX()+m_fMargin);
+var f=m_rect.getX()+m_fMargin;
 return f;
 	}
 	public
 	float getY()
 	{
-var f=(float)(m_rect.getY()+m_fMargin);
+var f=m_rect.getY()+m_fMargin;
 return f;
 	}
 	virtual public
@@ -232,7 +224,7 @@ return b;
 	public
 	Byte remove(TU2DDraw d)
 	{
-var b=(bool)m_vDraw.Remove(d)?(byte)1:(byte)0;
+var b=m_vDraw.Remove(d)?(byte)1:(byte)0;
 return b;
 	}
 	public
@@ -253,8 +245,8 @@ m_round=null;
 }
 else{
 // The inset border's corner arcs are twice its margin wide and high, so their radius is the margin.
-var f=(float)(margin*2);
-m_round=new TU2DRoundRect(margin,margin,(float)(m_rect.getWidth()-f),(float)(m_rect.getHeight()-f),f,f);
+var f=margin*2;
+m_round=new TU2DRoundRect(margin,margin,m_rect.getWidth()-f,m_rect.getHeight()-f,f,f);
 m_round.setColor(argb);
 m_round.setFill(0);
 m_round.setStroke(stroke);

@@ -22,9 +22,7 @@ return i;
 	public
 	void draw()
 	{
-T tuw;
-foreach (var v in m_list) {
-tuw=v;
+foreach (var tuw in m_list) {
 // Null slots and disabled windows are skipped.
 if(((tuw!=null)&&(tuw.isEnable()!=0))){
 tuw.draw();
@@ -46,7 +44,7 @@ return b;
 	public
 	Byte remove(T t)
 	{
-var b=(bool)m_list.Remove(t)?(byte)1:(byte)0;
+var b=m_list.Remove(t)?(byte)1:(byte)0;
 return b;
 	}
 	public
@@ -62,20 +60,17 @@ m_list[i]=t;
 	Byte setEnable(int idx,byte e)
 	{
 // Indexes at or past the end are ignored and return 0; negative indexes are not checked.
-Byte b1; if((idx<m_list.Count)){
-b1=1;
+Byte b; if((idx<m_list.Count)){
+b=1;
 }
 else{
-b1=0;
+b=0;
 }
-var b=b1;
-byte b2;
 if((b!=0)){
 var tuw=get(idx);
 tuw.setEnable(e);
 }
-b2=b;
-return b2;
+return b;
 	}
 	public
 	void setEnable(byte[] ba)
