@@ -97,8 +97,7 @@ public partial class TUGraphicsOGL
 		pfd.cColorBits = 32;
 		int format = OGL.ChoosePixelFormat(hdc, ref pfd);
 		OGL.SetPixelFormat(hdc, format, ref pfd);
-		System.IntPtr hglrc = OGL.wglCreateContext(hdc);
-		return hglrc;
+		return OGL.wglCreateContext(hdc);
 	}
 
 	/// <summary>

@@ -33,9 +33,7 @@ namespace jp.sytelio.free.tugame {
 		/// </summary>
 		public bool removeAll(IEnumerable<T> collection) {
 			List<T> lt = new List<T>(collection);
-			bool b = base.RemoveAll(lt.Contains) > 0;
-
-			return b;
+			return base.RemoveAll(lt.Contains) > 0;
 		}
 
 		public int size() {
